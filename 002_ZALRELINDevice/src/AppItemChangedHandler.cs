@@ -1,0 +1,9 @@
+namespace ZALRELIN.Device
+{
+    /// <summary>
+    /// 发生改变时
+    /// </summary>
+    /// <param name="appItem"></param>
+    public delegate void AppItemChangedHandler(IAppItem appItem);
+
+}

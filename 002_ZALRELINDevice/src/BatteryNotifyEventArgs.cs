@@ -1,0 +1,50 @@
+namespace ZALRELIN.Device
+{
+    using ZALRELIN.Device.Internal;
+    using System;
+
+    /// <summary>
+    /// Carries one battery report: what kind of notification it is, the charging state and the
+    /// level.
+    /// </summary>
+    public class BatteryNotifyEventArgs : EventArgs
+    {
+        private BatteryNotifyType notifyType;
+        private BatteryState batteryStatus;
+        private int batteryLevel;
+
+        public BatteryNotifyEventArgs(BatteryNotifyType notifyType, BatteryState batteryStatus, int batteryLevel)
+        {
+            this.notifyType = notifyType;
+            this.batteryStatus = batteryStatus;
+            this.batteryLevel = batteryLevel;
+        }
+
+        /// <summary>
+        /// The level is passed through as given, with no range check.
+        /// </summary>
+        public int BatteryLevel
+        {
+            get
+            {
+                return this.batteryLevel;
+            }
+        }
+
+        public BatteryState BatteryStatus
+        {
+            get
+            {
+                return this.batteryStatus;
+            }
+        }
+
+        public BatteryNotifyType NotifyType
+        {
+            get
+            {
+                return this.notifyType;
+            }
+        }
+    }
+}
