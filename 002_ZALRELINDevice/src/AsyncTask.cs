@@ -49,7 +49,7 @@ namespace ZALRELIN.Device
         }
 
         public AsyncTask(AsyncTaskWorkCallback workCallback, object workUserState)
-            : this(workCallback, workUserState, null, null)
+            : this(workCallback, workUserState, (SyncCompletedHandler)null, null)
         {
         }
         public AsyncTask(AsyncTaskWorkCallback workCallback, object workUserState, SyncCompletedHandler complete, object completeUserState)
@@ -69,7 +69,7 @@ namespace ZALRELIN.Device
         protected void Reset()
         {
             taskState = AsyncTaskState.None;
-            isComplete = false;
+            isCompleted = false;
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace ZALRELIN.Device
         {
             base.OnCanceling(e);
             // A task cancelled before it ever started would never reach completion on its own, so
-            // an asynchronous one is completed here on a delegate thread.
+            // an asynchronous one is completed here on a thread-pool thread.
             if (taskState == AsyncTaskState.None)
             {
                 if (!synchronous)
@@ -100,7 +100,7 @@ namespace ZALRELIN.Device
                     {
                         Complete();
                     });
-                    IAsyncResult ar=callback.BeginInvoke(null, null, null);
+                    ThreadPool.QueueUserWorkItem(callback);
                 }
             }
         }
@@ -397,7 +397,7 @@ namespace ZALRELIN.Device
                 // Completed is set before the handlers run and End after, so handlers still see
                 // the task as completed rather than ended.
                 taskState = AsyncTaskState.Completed;
-                DoComplete(tryResult);
+                DoComplete(tryResult && !IsCancelled);
                 taskState = AsyncTaskState.End;
             }
         }

@@ -10,10 +10,10 @@ namespace ZALRELIN.Device
     public class BatteryNotifyEventArgs : EventArgs
     {
         private BatteryNotifyType notifyType;
-        private BatteryState batteryStatus;
+        private BatteryStatus batteryStatus;
         private int batteryLevel;
 
-        public BatteryNotifyEventArgs(BatteryNotifyType notifyType, BatteryState batteryStatus, int batteryLevel)
+        public BatteryNotifyEventArgs(BatteryNotifyType notifyType, BatteryStatus batteryStatus, int batteryLevel)
         {
             this.notifyType = notifyType;
             this.batteryStatus = batteryStatus;
@@ -31,7 +31,7 @@ namespace ZALRELIN.Device
             }
         }
 
-        public BatteryState BatteryStatus
+        public BatteryStatus BatteryStatus
         {
             get
             {

@@ -15,18 +15,17 @@ namespace ZALRELIN.Device
             this.userState = userState;
             if (completed != null)
             {
-                SyncResult sResult =  result ? SyncResult.Success : SyncResult.Error;
-                // The handler is called during construction, before the caller gets the task back,
-                // and gets a null sender.
-                completed(null, new SyncItemCompletedEventArgs(null, null, sResult, 0, string.Empty, SyncItemAction.None));
+                SyncResult sResult =  result ? SyncResult.Success : SyncResult.Failed;
+                // The handler is called during construction, before the caller gets the task back.
+                completed(this, new SyncItemCompletedEventArgs(userState, null, sResult, 0, string.Empty, SyncItemAction.None));
             }
-            isComplete = true;
+            isCompleted = true;
         }
         public DummyAsyncTask(SyncItemCompletedHandler completed, object userState)
         {
             itemCompleted = completed;
             this.userState = userState;
-            isComplete = true;
+            Complete();
         }
         public DummyAsyncTask(bool result, SyncCompletedHandler completed, object userState)
             : this(result, string.Empty, completed, userState)
@@ -36,18 +35,18 @@ namespace ZALRELIN.Device
         {
             isSuccess = result;
             this.userState = userState;
-            isComplete = true;
+            isCompleted = true;
             if (completed != null)
             {
-                SyncResult sResult = result ? SyncResult.Success : SyncResult.Error;
-                completed(null, new SyncCompletedEventArgs(null, null, sResult, 0, errorText, null));
+                SyncResult sResult = result ? SyncResult.Success : SyncResult.Failed;
+                completed(this, new SyncCompletedEventArgs(userState, null, sResult, 0, errorText, null));
             }
         }
         public DummyAsyncTask(bool result,  AsyncCallback callback, object userState)
         {
             isSuccess = result;
             this.userState = userState;
-            isComplete = true;
+            isCompleted = true;
             if (callback != null)
             {
                 callback(this);
@@ -63,8 +62,8 @@ namespace ZALRELIN.Device
         {
             if (itemCompleted != null)
             {
-                SyncResult sResult = isSuccess ? SyncResult.Success : IsCancelled ? SyncResult.Cancelled : SyncResult.Error;
-                itemCompleted(null, new SyncItemCompletedEventArgs(null, null, sResult, 0, string.Empty, SyncItemAction.None));
+                SyncResult sResult = isSuccess ? SyncResult.Success : IsCancelled ? SyncResult.Cancelled : SyncResult.Failed;
+                itemCompleted(this, new SyncItemCompletedEventArgs(userState, null, sResult, 0, string.Empty, SyncItemAction.None));
             }
             base.OnCompleted(e);
         }

@@ -373,6 +373,26 @@ namespace ZALRELIN.Device
     }
 
     /// <summary>
+    /// 设备平台
+    /// </summary>
+    public enum DevicePlatform
+    {
+        Unknown = 0,
+        iOS = 1,
+        Android = 2
+    }
+
+    /// <summary>
+    /// 操作系统平台
+    /// </summary>
+    public enum OSPlatformType
+    {
+        Unknown = 0,
+        iOS = 1,
+        Android = 2
+    }
+
+    /// <summary>
     /// 电池状态
     /// </summary>
     public enum BatteryStatus

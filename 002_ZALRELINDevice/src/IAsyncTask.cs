@@ -78,8 +78,8 @@ namespace ZALRELIN.Device
         }
        
         /// <summary>
-        /// Fires once the task ends, whether it succeeded or not; the bool in SyncCompletedHandler
-        /// tells which.
+        /// Fires once the task ends, whether it succeeded or not; the SyncCompletedEventArgs in
+        /// SyncCompletedHandler tells which.
         /// </summary>
         event SyncCompletedHandler Completed;
         /// <summary>

@@ -32,6 +32,13 @@ namespace ZALRELIN.Device
         }
     }
 
+    public interface IBrowserHistoryList : IList<IBrowserHistory>
+    {
+        /// <summary>
+        /// History entries are found by page URL.
+        /// </summary>
+        IBrowserHistory Find(string url);
+    }
     public interface IBrowserCookieList : IList<IBrowserCookie>
     {
         /// <summary>

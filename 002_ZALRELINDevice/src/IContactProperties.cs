@@ -296,4 +296,23 @@ namespace ZALRELIN.Device
     {
         IContactStringProperty Add(string value);
     }
+
+    /// <summary>
+    /// Common base of the contact property kinds held in an IContactPropertyList.
+    /// </summary>
+    public interface IContactProperty
+    {
+    }
+
+    public interface IContactNormalPropertyList : IContactNormalPropertyList<IContactNormalProperty>
+    {
+    }
+
+    public interface IContactIMPropertyList : IContactNormalPropertyList<IContactIMProperty>
+    {
+    }
+
+    public interface IContactAddressPropertyList : INamedPropertyList<IAddressProperty>, IContactPropertyList<IAddressProperty>
+    {
+    }
 }

@@ -1,7 +1,22 @@
+using System;
 using System.Collections.Generic;
 
 namespace ZALRELIN.Device
 {
+    public interface IMusicList
+    {
+    }
+
+    public interface IPlaylist
+    {
+    }
+
+    public interface IAsyncTask4 : IAsyncTask
+    {
+    }
+
+    public delegate void SyncStateChangedEventHandler(object sender, EventArgs e);
+
     /// <summary>
     /// 音乐管理器 接口
     /// </summary>

@@ -3,8 +3,11 @@ namespace ZALRELIN.Device
     /// <summary>
     /// IPhone中的照片抽象接口
     /// </summary>
-    public interface IPhoto : IFileMedia
+    public interface IPhoto : IMedia, IObjectIdKeyDataItem, IFileMedia, IBaseMedia
     {
+        PhotoType PhotoType { get; }
+        PhotoOrientation Orientation { get; }
+
         uint Width
         {
             get;

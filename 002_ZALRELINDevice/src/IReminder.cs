@@ -6,8 +6,12 @@ namespace ZALRELIN.Device
     /// <summary>
     /// 提醒事项
     /// </summary>
-    public interface IReminder
+    public interface IReminder : IObjectIdKeyDataItem
     {
+        DateTime? Date { get; set; }
+        int Tag { get; set; }
+        string StoreName { get; set; }
+
         string Title
         {
             get;

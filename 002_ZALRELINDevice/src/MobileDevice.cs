@@ -208,26 +208,9 @@ namespace ZALRELIN.Device
         Photo = 0,
         Video = 1
     }
-    public interface IPhoto : IMedia, IObjectIdKeyDataItem, IFileMedia, IBaseMedia
-    {
-        PhotoType PhotoType { get; }
-        PhotoOrientation Orientation { get; }
-    }
-
     public interface IPhotoList : System.Collections.Generic.IList<IPhoto>
     {
         IPhoto Find(object id);
-    }
-
-    public interface IReminder : IObjectIdKeyDataItem
-    {
-        string Title { get; set; }
-        string Note { get; set; }
-        string List { get; set; }
-        DateTime? Date { get; set; }
-        DateTime CreateDate { get; set; }
-        int Tag { get; set; }
-        string StoreName { get; set; }
     }
 
     public interface IReminderList : System.Collections.Generic.IList<IReminder> 
@@ -263,14 +246,6 @@ namespace ZALRELIN.Device
         IAppRubbishList AppJunkList { get; }
     }
 
-    public interface IImageCompressManager
-    {
-        IAsyncTask ScanImages(CleaningItemChangedHandler cleaningChanged, CleanContentChangedHandler contentChanged,
-            SyncCompletedHandler complete, object userState);
-        IAsyncTask CleanUp(CleaningItemChangedHandler cleaningChanged, CleanContentChangedHandler contentChanged,
-            SyncCompletedHandler complete, object userState);       
-    }
-
     /// <summary>
     /// This handler gets osVersionMajor as well as size and photo; SingleCompletedHandler gets only
     /// the size and photo.
@@ -278,15 +253,6 @@ namespace ZALRELIN.Device
     public delegate void ScanImagerChangedHandler(long size ,IPhoto photo, int osVersionMajor);
     public delegate void SingleCompletedHandler(long size, IPhoto photo);
     public delegate void ScaningImageHandler(IPhoto photo);
-
-    public interface IAppUninstallManager
-    {
-        IAsyncTask UninstallApps(IList<IAppItem> appItems,
-            UninstallAppItemCompletedHandler uninstallCompleted, SyncCompletedHandler complete, object userState);
-
-        IAsyncTask CancelUninstall();
-
-    }
 
     public delegate void UninstallAppItemCompletedHandler(object sender, UninstallAppItemCompleteEventargs args);
     public interface IRubbishFileList : System.Collections.Generic.IList<IRubbishFileInfo>

@@ -30,9 +30,10 @@ namespace ZALRELIN.Device
 
         protected override void Dispose(bool disposing)
         {
-            // Disposing cancels every child task still in the array.
-            foreach (IAsyncTask task in tasks)
-                task.Cancel();
+            // Disposing cancels every child task still in the array; a second call finds none.
+            if (tasks != null)
+                foreach (IAsyncTask task in tasks)
+                    task.Cancel();
             tasks = null;
 
             base.Dispose(disposing);

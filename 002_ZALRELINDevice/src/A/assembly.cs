@@ -52,7 +52,7 @@ namespace A
             if (args.Name.StartsWith(embeddedName)) {
 
                 Stream resourceStream = executingAssembly.GetManifestResourceStream(embeddedName);
-                byte[] rawAssembly = c20e04c6921a4f88c484fd758ee51312b.cc152bf6fd862eed0418d4ea6ff71b7cf(0x61, resourceStream);
+                byte[] rawAssembly = ZALRELIN.Device.Internal.ResourceDecryptor.Decrypt(0x61, resourceStream);
 
                 return System.Reflection.Assembly.Load(rawAssembly);
             }

@@ -278,3 +278,13 @@ namespace ZALRELIN.Device.Internal
         }
     }
 }
+
+namespace System.Security
+{
+    /// <summary>
+    /// .NET has no host protection; declared so the catch in ResourceDecryptor.Decrypt compiles.
+    /// </summary>
+    internal class HostProtectionException : SystemException
+    {
+    }
+}
