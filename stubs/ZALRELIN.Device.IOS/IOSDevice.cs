@@ -15,7 +15,6 @@ namespace ZALRELIN.Device.IOS
         private IOSRubbishCleanManager m_cleanManager;
         private IOSImageCompressManager m_compressManager;
         private IOSAppUninstallManager m_appUninstallManager;
-        private bool m_disposed;
 
         /// <summary>device may be null; the managers then fail their tasks.</summary>
         public IOSDevice(SmartDevice device)
@@ -28,15 +27,15 @@ namespace ZALRELIN.Device.IOS
         /// <summary>The device folder (null without a device).</summary>
         public DeviceFolder Folder { get { return m_device == null ? null : m_device.Folder; } }
 
-        public bool IsDisposed { get { return m_disposed; } }
-
+        /// <summary>Drops the managers; the SmartDevice stays connected (the app keeps using it).</summary>
         public void Dispose()
         {
-            m_disposed = true;
-            if (m_device != null)
-            {
-                m_device.DisConnect();
-            }
+            m_scanManager = null;
+            m_wipeManager = null;
+            m_clearUpManager = null;
+            m_cleanManager = null;
+            m_compressManager = null;
+            m_appUninstallManager = null;
         }
 
         public IStorageSpaceInfos StorageInfos

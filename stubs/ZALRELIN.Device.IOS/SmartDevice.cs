@@ -141,8 +141,6 @@ namespace ZALRELIN.Device.IOS
 
     public class SmartFileSystem
     {
-        private SmartDevice m_device;
-        private AFCTYPE m_type;
         private string m_root;
 
         public SmartFileSystem()
@@ -167,8 +165,6 @@ namespace ZALRELIN.Device.IOS
             {
                 return false;
             }
-            m_device = device;
-            m_type = type;
             m_root = device.Folder.FolderPath;
             return true;
         }
