@@ -69,6 +69,12 @@ namespace SafeEraser
 		}
 		
 		#region Clicked Menu Action
+		[Action("clickQuitMenu:")]
+		private void clickQuitMenu(NSObject sender)
+		{
+			NSApplication.SharedApplication.Terminate (sender);
+		}
+		
 		[Action("clickAboutMenu:")]
 		private void clickAboutMenu(NSObject sender)
 		{
@@ -229,9 +235,9 @@ namespace SafeEraser
 			NSMenuItem quitMenuItem = findMenuItem(NSApplication.SharedApplication.MainMenu, this, new Selector("clickQuitMenu:"));  
 			NSMenuItem aboutMenuItem = findMenuItem (NSApplication.SharedApplication.MainMenu, null, new Selector ("orderFrontStandardAboutPanel:"));
 			NSMenuItem hideMenuItem = findMenuItem(NSApplication.SharedApplication.MainMenu, NSApplication.SharedApplication, new Selector("hide:"));
-			quitMenuItem.Title = String.Format(NSBundle.MainBundle.LocalizedString ("Quit %@", ""), appName);
-			aboutMenuItem.Title = String.Format(NSBundle.MainBundle.LocalizedString ("About %@", ""), appName);
-			hideMenuItem.Title = String.Format(NSBundle.MainBundle.LocalizedString ("Hide %@", ""), appName);
+			quitMenuItem.Title = String.Format(NSBundle.MainBundle.LocalizedString ("Quit %@", "").Replace ("%@", "{0}"), appName);
+			aboutMenuItem.Title = String.Format(NSBundle.MainBundle.LocalizedString ("About %@", "").Replace ("%@", "{0}"), appName);
+			hideMenuItem.Title = String.Format(NSBundle.MainBundle.LocalizedString ("Hide %@", "").Replace ("%@", "{0}"), appName);
 			
 			// This runs after the "%@" titles are set, so their already-formatted text is looked
 			// up again as a key.

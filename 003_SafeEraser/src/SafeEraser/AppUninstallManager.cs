@@ -105,17 +105,17 @@ namespace SafeEraser
 				// to the enum default.
 				switch (args.Result)
 				{
-				case ZALRELIN.Device.SyncResult.NONE:
-					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.NONE;
+				case ZALRELIN.Device.SyncResult.Unknown:
+					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.kTaskResult_Unknown;
 					break;
-				case ZALRELIN.Device.SyncResult.FAILED:
-					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.FAILED;
+				case ZALRELIN.Device.SyncResult.Failed:
+					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.kTaskResult_Failed;
 					break;
-				case ZALRELIN.Device.SyncResult.SUCCESSED:
-					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.SUCCESSED;
+				case ZALRELIN.Device.SyncResult.Success:
+					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.kTaskResult_Success;
 					break;
-				case ZALRELIN.Device.SyncResult.CANCELED:
-					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.CANCELED;
+				case ZALRELIN.Device.SyncResult.Cancelled:
+					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.kTaskResult_Cancelled;
 					break;
 				default:
 					appUninstallResult.Result = default(SafeEraser.AppUninstall.AppUninstallResult);
@@ -171,12 +171,12 @@ namespace SafeEraser
 				AppObj appObj = convetIAppItemToAppObj(args.AppItem);
 				SyncResult result = args.Result;
 				SEAppUninstallResult seUninstallResult = new SEAppUninstallResult();
-				// Any result other than SUCCESSED, including CANCELED, is reported to the UI as
-				// FAILED for a single app.
-				if (result == SyncResult.SUCCESSED) {
-					seUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.SUCCESSED;
+				// Any result other than Success, including Cancelled, is reported to the UI as
+				// Failed for a single app.
+				if (result == SyncResult.Success) {
+					seUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.kTaskResult_Success;
 				} else {
-					seUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.FAILED;
+					seUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.kTaskResult_Failed;
 				}
 				this.m_SEAppUninstallManager.UninstallSingleAppFinish(appObj,seUninstallResult);
 
@@ -194,17 +194,17 @@ namespace SafeEraser
 
 				switch (args.Result)
 				{
-				case ZALRELIN.Device.SyncResult.NONE:
-					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.NONE;
+				case ZALRELIN.Device.SyncResult.Unknown:
+					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.kTaskResult_Unknown;
 					break;
-				case ZALRELIN.Device.SyncResult.FAILED:
-					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.FAILED;
+				case ZALRELIN.Device.SyncResult.Failed:
+					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.kTaskResult_Failed;
 					break;
-				case ZALRELIN.Device.SyncResult.SUCCESSED:
-					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.SUCCESSED;
+				case ZALRELIN.Device.SyncResult.Success:
+					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.kTaskResult_Success;
 					break;
-				case ZALRELIN.Device.SyncResult.CANCELED:
-					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.CANCELED;
+				case ZALRELIN.Device.SyncResult.Cancelled:
+					appUninstallResult.Result = SafeEraser.AppUninstall.AppUninstallResult.kTaskResult_Cancelled;
 					break;
 				default:
 					appUninstallResult.Result = default(SafeEraser.AppUninstall.AppUninstallResult);

@@ -61,7 +61,7 @@ namespace SafeEraser
 			// Clearing first means that if BackupData throws, CancelBackup finds null and does
 			// nothing instead of cancelling an older task.
 			m_currentBackupTask = null;
-			m_currentBackupTask =m_mobiledevice.ScanManager.BackupData(kind,isTrial,m_backupPathChangedEventhandler,m_backupTypeCompletedEventHandler,m_backupSyncCompletedEventHandler,m_backupCompletedEventHandler,null);
+			m_currentBackupTask =m_mobiledevice.ScanManager.BackupData((BackupFunctionKind)kind,isTrial,m_backupPathChangedEventhandler,m_backupTypeCompletedEventHandler,m_backupSyncCompletedEventHandler,m_backupCompletedEventHandler,null);
 			// Progress is subscribed after the task is returned, so any progress raised before
 			// this line is not forwarded.
 			m_currentBackupTask.ProgressChanged+=m_progressChangedEventHandler;
@@ -96,7 +96,7 @@ namespace SafeEraser
 		void m_backupTypeCompletedEventHandler(object sender, BackupDataTypeFinishedEventargs e)
 		{
 			try{
-			m_SEScanManagerUI.BackupDataType(e.FinishedDataType);
+			m_SEScanManagerUI.BackupDataType((ScanDataType)e.FinishedDataType);
 			}
 			catch (Exception ex)
 			{
@@ -104,7 +104,7 @@ namespace SafeEraser
 		}
 		/// <summary>
 		/// Maps the device-layer SyncResult onto ScanTaskResult; any value without a case, such as
-		/// NotStarted, becomes NONE.
+		/// Timeout, becomes kScanResult_Unknown.
 		/// </summary>
 		void m_backupSyncCompletedEventHandler(object sender, SyncCompletedEventArgs e)
 		{
@@ -116,20 +116,17 @@ namespace SafeEraser
 				presult.ProgressPercentage = e.ProgressPercentage;
 				switch (e.Result)
 				{
-				case SyncResult.Cancel:
-					presult.Result= ScanTaskResult.CANCEL;
-					break;
-				case SyncResult.Stoped:
-					presult.Result= ScanTaskResult.STOPED;
+				case SyncResult.Cancelled:
+					presult.Result= ScanTaskResult.kScanResult_Cancelled;
 					break;
 				case SyncResult.Success:
-					presult.Result= ScanTaskResult.SUCCESS;
+					presult.Result= ScanTaskResult.kScanResult_Success;
 					break;
-				case SyncResult.Error:
-					presult.Result= ScanTaskResult.ERROR;
+				case SyncResult.Failed:
+					presult.Result= ScanTaskResult.kScanResult_Failed;
 					break;
 				default:
-					presult.Result=ScanTaskResult.NONE;
+					presult.Result=ScanTaskResult.kScanResult_Unknown;
 					break;
 				}
 
@@ -182,7 +179,7 @@ namespace SafeEraser
 			{
 				NSNumber number = new NSNumber(dataTypes.ValueAt(index));
 				ScanDataType eType = (ScanDataType)number.IntValue;
-				scanTypesList.Add(eType);
+				scanTypesList.Add((RecoverDataType)eType);
 			}
 			// Scan and app listing share m_currentScanTask, so a GetApps call replaces the scan
 			// handle and CancelScan then cancels the app listing.
@@ -194,6 +191,17 @@ namespace SafeEraser
 			{
 			}
 
+		}
+		public override void ScanDeletedPrivacyData(ScanDataType dataType, string scanPath)
+		{
+			try{
+			m_currentScanTask = null;
+			m_currentScanTask =m_mobiledevice.ScanManager.ScanPrivacyData((RecoverDataType)dataType,m_scanContentChangedEventHandler,m_syncCompletedEventHandler,null);
+			m_currentScanTask.ProgressChanged+=m_scanProgressChanged;
+			}
+			catch (Exception ex)
+			{
+			}
 		}
 		void m_scanProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
 		{
@@ -211,7 +219,7 @@ namespace SafeEraser
 			try{
 			var newStep = e.NewStep;
 			var oldStep = e.OldStep;
-			m_SEScanManagerUI.ScanDeletedDataTypeChanged(newStep,oldStep);
+			m_SEScanManagerUI.ScanDeletedDataTypeChanged((ScanDataType)newStep,(ScanDataType)oldStep);
 			}
 			catch (Exception ex)
 			{
@@ -239,20 +247,17 @@ namespace SafeEraser
 			var presultvalue= e.Result;
 			switch (presultvalue)
 			{
-			case SyncResult.Cancel:
-				presult.Result= ScanTaskResult.CANCEL;
-				break;
-			case SyncResult.Stoped:
-				presult.Result= ScanTaskResult.STOPED;
+			case SyncResult.Cancelled:
+				presult.Result= ScanTaskResult.kScanResult_Cancelled;
 				break;
 			case SyncResult.Success:
-				presult.Result= ScanTaskResult.SUCCESS;
+				presult.Result= ScanTaskResult.kScanResult_Success;
 				break;
-			case SyncResult.Error:
-				presult.Result= ScanTaskResult.ERROR;
+			case SyncResult.Failed:
+				presult.Result= ScanTaskResult.kScanResult_Failed;
 				break;
 			default:
-				presult.Result=ScanTaskResult.NONE;
+				presult.Result=ScanTaskResult.kScanResult_Unknown;
 				break;
 			}
 			
@@ -261,33 +266,33 @@ namespace SafeEraser
 			NSObject data = new NSObject();
 			switch (currentDataType)
 			{
-			case ScanDataType.CONTACTS:
+			case RecoverDataType.SE_Contact:
 				// Each cast assumes ScanObject matches CurrentDataType; a mismatch throws
 				// InvalidCastException, which is swallowed, and the item is lost.
 				data = ScanDataTransformer.CreateDeletedContact((IDeletedContact)deletedData);
 				break;
-			case ScanDataType.SMS:
+			case RecoverDataType.SE_Message:
 				data = ScanDataTransformer.CreateDeletedMessage((IThreadItem)deletedData);
 				// Holds the lock 5 ms per message, which paces message delivery to the UI and
 				// slows every other content callback by the same amount.
 				System.Threading.Thread.Sleep(5);
 				break;
-			case ScanDataType.CALL_HISTORY:
+			case RecoverDataType.SE_CallHistory:
 				data = ScanDataTransformer.CreateDeletedCallHistory((ICallHistory)deletedData);
 				break;
-			case ScanDataType.CALENDAR_REMINDER:
+			case RecoverDataType.SE_CalendarReminder:
 				data = ScanDataTransformer.CreateDeletedCalendarReminder((IDeletedCalendarReminder)deletedData);
 				break;
-			case ScanDataType.NOTES:
+			case RecoverDataType.SE_Notes:
 				data = ScanDataTransformer.CreateDeletedNotes((INote)deletedData);
 				break;
-			case ScanDataType.SAFARI_BOOKMARK:
+			case RecoverDataType.SE_SafariBookmark:
 				data = ScanDataTransformer.CreateDeletedSafariBookmark((IDeletedSafariBookMark)deletedData);
 				break;
-			case ScanDataType.PHOTO:
+			case RecoverDataType.SE_Photos:
 				data = ScanDataTransformer.CreateDeletedPhotos((IDeletedPhoto)deletedData);
 				break;
-			case ScanDataType.VOICE_MEMO:
+			case RecoverDataType.SE_VoiceMemo:
 				data = ScanDataTransformer.CreateDeletedVoiceMemo((IDeletedVoiceMemo)deletedData);
 				break;
 			default:
@@ -295,7 +300,7 @@ namespace SafeEraser
 			}
 			if(data != null)
 			{
-				m_SEScanManagerUI.ScanDeletedDataContentChanged(data,presult,count,currentDataType);
+				m_SEScanManagerUI.ScanDeletedDataContentChanged(data,presult,count,(ScanDataType)currentDataType);
 			}
 			}
 			}
@@ -314,20 +319,17 @@ namespace SafeEraser
 			presult.ProgressPercentage = e.ProgressPercentage;
 			switch (e.Result)
 			{
-			case SyncResult.Cancel:
-				presult.Result= ScanTaskResult.CANCEL;
-				break;
-			case SyncResult.Stoped:
-				presult.Result= ScanTaskResult.STOPED;
+			case SyncResult.Cancelled:
+				presult.Result= ScanTaskResult.kScanResult_Cancelled;
 				break;
 			case SyncResult.Success:
-				presult.Result= ScanTaskResult.SUCCESS;
+				presult.Result= ScanTaskResult.kScanResult_Success;
 				break;
-			case SyncResult.Error:
-				presult.Result= ScanTaskResult.ERROR;
+			case SyncResult.Failed:
+				presult.Result= ScanTaskResult.kScanResult_Failed;
 				break;
 			default:
-				presult.Result=ScanTaskResult.NONE;
+				presult.Result=ScanTaskResult.kScanResult_Unknown;
 				break;
 			}
 			

@@ -50,7 +50,7 @@ namespace SafeEraser
 		/// Always returns an adapter. Without a device or wipe manager its Task stays null, so
 		/// Cancel and WaitDone on it do nothing.
 		/// </summary>
-		public override SEAsyncTask StartFullWipe(WipeLevel nLevel,WipeCategories nCategories)
+		public override SEAsyncTask StartFullWipe(SafeEraser.Wipe.WipeLevel nLevel,WipeCategories nCategories)
 		{
 			AsyncTaskAdapter ocTask = new AsyncTaskAdapter();
 			if (this.IsWipeManagerValid())
@@ -66,7 +66,7 @@ namespace SafeEraser
 			}
 			return ocTask;
 		}
-		public override SEAsyncTask StartPartWipe(WipeLevel nLevel,PartiallyWipeCategories nCategories)
+		public override SEAsyncTask StartPartWipe(SafeEraser.Wipe.WipeLevel nLevel,PartiallyWipeCategories nCategories)
 		{
 			AsyncTaskAdapter ocTask = new AsyncTaskAdapter();
 			if (this.IsWipeManagerValid()) {
@@ -96,7 +96,7 @@ namespace SafeEraser
 			}
 		}
 		/// <summary>
-		/// Any result without a matching case is reported as NotStarted. Nothing is sent if the UI
+		/// Any result without a matching case, such as Timeout, is reported as Unknown. Nothing is sent if the UI
 		/// is unset or the event args are null.
 		/// </summary>
 		private void SyncCompletedHandler(object sender, SyncCompletedEventArgs e)
@@ -113,34 +113,29 @@ namespace SafeEraser
 				progress.ProgressPercentage = e.ProgressPercentage;
 				switch (e.Result) 
 				{
-				case SyncResult.NotStarted:
+				case SyncResult.Unknown:
 					{
-						progress.Result = TaskResult.NotStarted;
+						progress.Result = TaskResult.kTaskResult_Unknown;
 						break;
 					}
-				case SyncResult.Cancel:
+				case SyncResult.Cancelled:
 					{
-						progress.Result = TaskResult.Cancel;
-						break;
-					}
-				case SyncResult.Stoped:
-					{
-						progress.Result = TaskResult.Stoped;
+						progress.Result = TaskResult.kTaskResult_Cancelled;
 						break;
 					}
 				case SyncResult.Success:
 					{
-						progress.Result = TaskResult.Success;
+						progress.Result = TaskResult.kTaskResult_Success;
 						break;
 					}
-				case SyncResult.Error:
+				case SyncResult.Failed:
 					{
-						progress.Result = TaskResult.Error;
+						progress.Result = TaskResult.kTaskResult_Failed;
 						break;
 					}
 				default:
 				{
-					progress.Result = TaskResult.NotStarted;
+					progress.Result = TaskResult.kTaskResult_Unknown;
 					break;
 				}
 				}

@@ -24,7 +24,7 @@ namespace SafeEraser
         /// </summary>
         private static WipeStep ConvertToLowerWipeStep(SafeEraser.Wipe.WipeStep uiStep)
         {
-            return WipeStep.WipeNotInit;  // Return a default valid enum value
+            return WipeStep.None;  // Return a default valid enum value
         }
 
         /// <summary>
@@ -33,114 +33,79 @@ namespace SafeEraser
         /// <param name="lowerStep"></param>
         public static SafeEraser.Wipe.WipeStep ConvertToUIWipeStep(WipeStep lowerStep)
         {
-            // Any lower step not listed below maps to WipeNotInit, the same value as the default
-            // branch.
-            SafeEraser.Wipe.WipeStep NewStep = SafeEraser.Wipe.WipeStep.WipeNotInit;
+            // Steps are matched by name, since the two enums order them differently.
+            SafeEraser.Wipe.WipeStep NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_None;
             switch (lowerStep)
             {
-                case WipeStep.WipeNotInit:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeNotInit;
+                case WipeStep.None:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_None;
                     break;
-                case WipeStep.WipeInitialing:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeInitialing;
+                case WipeStep.Backup:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_Backup;
                     break;
-                case WipeStep.WipeInited:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeInited;
-
+                case WipeStep.OpenFindMyiPhone:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_OpenFindMyiPhone;
                     break;
-                case WipeStep.WipingReady:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipingReady;
-
+                case WipeStep.Media:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_Media;
                     break;
-                case WipeStep.WipingStepping:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipingStepping;
-
-
+                case WipeStep.Photo:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_Photo;
                     break;
-                case WipeStep.WipingPaused:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipingPaused;
-
-
+                case WipeStep.App:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_App;
                     break;
-
-                //For some category
-                case WipeStep.WipeAlbumStarted:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeAlbumStarted;
+                case WipeStep.Setting:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_Setting;
                     break;
-                case WipeStep.WipeAlbumFinished:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeAlbumFinished;
-
-
+                case WipeStep.Contacts:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_Contacts;
                     break;
-                case WipeStep.WipeSMSStarted:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeSMSStarted;
-
-
+                case WipeStep.Messages:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_Messages;
                     break;
-                case WipeStep.WipeSMSFinished:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeSMSFinished;
-
-
+                case WipeStep.CallHistory:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_CallHistory;
                     break;
-                case WipeStep.WipeContactStarted:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeContactStarted;
-
-
+                case WipeStep.CalendarAndReminder:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_CalendarAndReminder;
                     break;
-                case WipeStep.WipeContactFinished:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeContactFinished;
-
-
+                case WipeStep.Notes:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_Notes;
                     break;
-                case WipeStep.WipeApplicationStarted:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeApplicationStarted;
-
-
+                case WipeStep.VoiceMemo:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_VoiceMemo;
                     break;
-                case WipeStep.WipeApplicationFinished:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeApplicationFinished;
-
-
+                case WipeStep.SafariBookmark:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_SafariBookmark;
                     break;
-                case WipeStep.WipeVoiceMessageStarted:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeVoiceMessageStarted;
-
-
+                case WipeStep.EraserPhoto:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_EraserPhoto;
                     break;
-                case WipeStep.WipeVoiceMessageFinished:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeVoiceMessageFinished;
-
-
+                case WipeStep.EraseriTunesBackup:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_EraseriTunesBackup;
                     break;
-                case WipeStep.WipeVideoStarted:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeVideoStarted;
-
-
+                case WipeStep.Reboot:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_Reboot;
                     break;
-                case WipeStep.WipeVideoFinished:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeVideoFinished;
-
-
+                case WipeStep.WipeData:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_WipeData;
                     break;
-                case WipeStep.WipeCameraRollStarted:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeCameraRollStarted;
-
+                case WipeStep.BackupiDevice:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_BackupiDevice;
                     break;
-                case WipeStep.WipeCameraRollFinished:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeCameraRollFinished;
-
+                case WipeStep.RestoreiDevice:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_RestoreiDevice;
                     break;
-                case WipeStep.WipeMusicStarted:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeMusicStarted;
-
+                case WipeStep.ImportPhotoLibrary:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_ImportPhotoLibrary;
                     break;
-                case WipeStep.WipeMusicFinished:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeMusicFinished;
-
+                case WipeStep.RebootEfficient:
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_RebootEfficient;
                     break;
 
                 default:
-                    NewStep = SafeEraser.Wipe.WipeStep.WipeNotInit;
+                    NewStep = SafeEraser.Wipe.WipeStep.kWipeStep_None;
                     break;
             }
             return NewStep;
@@ -153,22 +118,21 @@ namespace SafeEraser
         /// <param name="uiLevel"></param>
         public static WipeLevel ConvertToLowerWipeLevel(SafeEraser.Wipe.WipeLevel uiLevel)
         {
-            // An unknown UI level maps to WipeAggregate, even though the variable starts at
-            // WipeDetail.
-            WipeLevel NewLevel = WipeLevel.WipeDetail;
+            // An unknown UI level maps to Medium, even though the variable starts at High.
+            WipeLevel NewLevel = WipeLevel.High;
             switch (uiLevel)
             {
-                case SafeEraser.Wipe.WipeLevel.WipeDetail:
-                    NewLevel = WipeLevel.WipeDetail;
+                case SafeEraser.Wipe.WipeLevel.kWipeLevel_High:
+                    NewLevel = WipeLevel.High;
                     break;
-                case SafeEraser.Wipe.WipeLevel.WipeAggregate:
-                    NewLevel = WipeLevel.WipeAggregate;
+                case SafeEraser.Wipe.WipeLevel.kWipeLevel_Medium:
+                    NewLevel = WipeLevel.Medium;
                     break;
-                case SafeEraser.Wipe.WipeLevel.WipeReadMeEasy:
-                    NewLevel = WipeLevel.WipeReadMeEasy;
+                case SafeEraser.Wipe.WipeLevel.kWipeLevel_Lower:
+                    NewLevel = WipeLevel.Lower;
                     break;
                 default:
-                    NewLevel = WipeLevel.WipeAggregate;
+                    NewLevel = WipeLevel.Medium;
                     break;
 
             }
@@ -184,41 +148,41 @@ namespace SafeEraser
         public static WipeCategory ConvertToLowerWipeCategories(SafeEraser.Wipe.WipeCategories uiCategories)
         {
             // Each flag is mapped separately, so UI flags with no case here are dropped. An empty
-            // input returns WipeCategoryUnknown.
-            WipeCategory newCategories = WipeCategory.WipeCategoryUnknown;
-            if (uiCategories.HasFlag(SafeEraser.Wipe.WipeCategories.WipeCategorySMS))
+            // input returns None.
+            WipeCategory newCategories = WipeCategory.None;
+            if (uiCategories.HasFlag(SafeEraser.Wipe.WipeCategories.kWipeCategory_BackupEncry))
             {
-                newCategories |= WipeCategory.WipeCategorySMS;
+                newCategories |= WipeCategory.BackupEncry;
             }
 
-            if (uiCategories.HasFlag(SafeEraser.Wipe.WipeCategories.WipeCategoryAlbum))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.WipeCategories.kWipeCategory_App))
             {
-                newCategories |= WipeCategory.WipeCategoryAlbum;
+                newCategories |= WipeCategory.App;
             }
 
-            if (uiCategories.HasFlag(SafeEraser.Wipe.WipeCategories.WipeCategoryContact))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.WipeCategories.kWipeCategory_Media))
             {
-                newCategories |= WipeCategory.WipeCategoryContact;
+                newCategories |= WipeCategory.Media;
             }
 
-            if (uiCategories.HasFlag(SafeEraser.Wipe.WipeCategories.WipeCategoryVoiceMemo))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.WipeCategories.kWipeCategory_Photo))
             {
-                newCategories |= WipeCategory.WipeCategoryVoiceMemo;
+                newCategories |= WipeCategory.Photo;
             }
 
-            if (uiCategories.HasFlag(SafeEraser.Wipe.WipeCategories.WipeCategoryApplication))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.WipeCategories.kWipeCategory_Setting))
             {
-                newCategories |= WipeCategory.WipeCategoryApplication;
+                newCategories |= WipeCategory.Setting;
             }
 
-            if (uiCategories.HasFlag(SafeEraser.Wipe.WipeCategories.WipeCategoryVoiceMessage))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.WipeCategories.kWipeCategory_WipeData))
             {
-                newCategories |= WipeCategory.WipeCategoryVoiceMessage;
+                newCategories |= WipeCategory.WipeData;
             }
 
-            if (uiCategories.HasFlag(SafeEraser.Wipe.WipeCategories.WipeCategoryVideo))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.WipeCategories.kWipeCategory_OpenFindMyiPhone))
             {
-                newCategories |= WipeCategory.WipeCategoryVideo;
+                newCategories |= WipeCategory.OpenFindMyiPhone;
             }
 
             return newCategories;
@@ -230,74 +194,72 @@ namespace SafeEraser
         /// <param name="uiCategories"></param>
         public static WipeSomeCategory ConvertToLowerWipeSomeCategories(SafeEraser.Wipe.PartiallyWipeCategories uiCategories)
         {
-            // Names differ between the two enums, for example CameraRoll to Camera, Album to Pic
-            // and VoiceMessage to VoiceMail. Unmapped flags are dropped, and an empty input gives
-            // WipeSomeCategory_None.
-            WipeSomeCategory newCategories = WipeSomeCategory.WipeSomeCategory_None;
+            // Both enums use the same names and bit values. An empty input gives None.
+            WipeSomeCategory newCategories = WipeSomeCategory.None;
 
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.AudioBook))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_BackupEncry))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_AudioBook;
+                newCategories |= WipeSomeCategory.BackupEncry;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.CameraRoll))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_Contacts))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_Camera;
+                newCategories |= WipeSomeCategory.Contacts;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.MapRoute))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_Messages))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_MapRoute;
+                newCategories |= WipeSomeCategory.Messages;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.Book))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_CallHistory))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_Book;
+                newCategories |= WipeSomeCategory.CallHistory;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.CallHistory))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_CalendarAndReminder))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_CallHistory;
+                newCategories |= WipeSomeCategory.CalendarAndReminder;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.Video))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_Notes))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_Video;
+                newCategories |= WipeSomeCategory.Notes;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.SMS))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_VoiceMemo))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_SMS;
+                newCategories |= WipeSomeCategory.VoiceMemo;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.Document))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_SafariBookmark))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_Document;
+                newCategories |= WipeSomeCategory.SafariBookmark;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.Application))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_Photo))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_Application;
+                newCategories |= WipeSomeCategory.Photo;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.Music))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_App))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_Music;
+                newCategories |= WipeSomeCategory.App;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.Album))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_RestoreiDevice))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_Pic;
+                newCategories |= WipeSomeCategory.RestoreiDevice;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.Contact))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_WipeData))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_Contact;
+                newCategories |= WipeSomeCategory.WipeData;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.VoiceMemo))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_ImportPhotoLibrary))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_VoiceMemo;
+                newCategories |= WipeSomeCategory.ImportPhotoLibrary;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.Notes))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_iTunesBackup))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_Notes;
+                newCategories |= WipeSomeCategory.iTunesBackup;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.CalendarReminder))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_OpenFindMyiPhone))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_CalendarReminder;
+                newCategories |= WipeSomeCategory.OpenFindMyiPhone;
             }
-            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.VoiceMessage))
+            if (uiCategories.HasFlag(SafeEraser.Wipe.PartiallyWipeCategories.kPartiallyWipeCategory_RebootEfficient))
             {
-                newCategories |= WipeSomeCategory.WipeSomeCategory_VoiceMail;
+                newCategories |= WipeSomeCategory.RebootEfficient;
             }
 
             return newCategories;
@@ -390,9 +352,9 @@ namespace SafeEraser
         /// </summary>
         public override void Connect()
         {
-            // Starts as Disconnected, so a null device reports Disconnected and never reaches
-            // ConnectFailed.
-            SafeEraserCocoa.SEConnectResult result = SafeEraserCocoa.SEConnectResult.Disconnected;
+            // Starts as UnknowError, so a null device reports UnknowError and never reaches
+            // AMDeviceConnectError.
+            SafeEraserCocoa.SEConnectResult result = SafeEraserCocoa.SEConnectResult.kConnectResult_UnknowError;
             if (CheckDevice())
             {
                 SmartDevice currDevice = mDevice;
@@ -406,7 +368,7 @@ namespace SafeEraser
                     // half-open. The DisConnect result is not checked.
                     b = currDevice.DisConnect();
                     currDevice = null;
-                    result = SEConnectResult.ConnectFailed;
+                    result = SEConnectResult.kConnectResult_AMDeviceConnectError;
                 }
                 else
                 {
@@ -414,23 +376,23 @@ namespace SafeEraser
                     b = currDevice.Pair();
                     if (!b)
                     {
-                        result = SEConnectResult.Untrusted;
+                        result = SEConnectResult.kConnectResult_PairError;
                     }
                     else
                     {
                         //提前连接文件系统，使点击功能按钮的时候不用再进行连接
                         SmartFileSystem afcApp = new SmartFileSystem();
                         // A root AFC service is opened here so the feature screens do not have to
-                        // connect later. Failure at this stage is reported as UnFrontUntrusted,
-                        // which is separate from a failed Pair().
+                        // connect later. Failure at this stage is reported as PairError,
+                        // like a failed Pair().
                         bool isSuccess = afcApp.CreateAfcService(currDevice, AFCTYPE.Root);
                         if (!isSuccess)  //Untrusted
                         {
-                            result = SEConnectResult.UnFrontUntrusted;
+                            result = SEConnectResult.kConnectResult_PairError;
                         }
                         else
                         {
-                            result = SEConnectResult.Connected;
+                            result = SEConnectResult.kConnectResult_OK;
                         }
                     }
                 }
@@ -605,7 +567,7 @@ namespace SafeEraser
 
             if (mUIDevice != null)
             {
-                mUIDevice.privacyManager = null;
+                mUIDevice.garbageManager = null;
             }
         }
 
@@ -625,7 +587,7 @@ namespace SafeEraser
 
             if (mUIDevice != null)
             {
-                mUIDevice.garbageManager = null;
+                mUIDevice.privacyManager = null;
             }
 
         }

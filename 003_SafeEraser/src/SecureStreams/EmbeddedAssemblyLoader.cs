@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Reflection;
 
-using ZALRELIN.Common.Misc;
 using ZALRELIN.Common.Log;
 using MonoMac.Foundation;
 using MonoMac.AppKit;
@@ -44,7 +43,7 @@ namespace SecureStreams
 				System.IO.Stream resourceStream = executing_assembly.GetManifestResourceStream (assemblyName);
 				// The resource bytes are decoded before loading; the assembly is loaded from
 				// memory, not from a file.
-				byte[] assemblyBytes = StreamDecoder.DecodeStreamWithFallback(97, resourceStream);
+				byte[] assemblyBytes = ZALRELIN.Device.Internal.ResourceDecryptor.Decrypt(97, resourceStream);
 				return System.Reflection.Assembly.Load (assemblyBytes);
 			}
 			return null;
