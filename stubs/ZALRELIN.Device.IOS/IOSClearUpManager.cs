@@ -96,9 +96,9 @@ namespace ZALRELIN.Device.IOS
         public IAsyncTask Load(ClearUpType type, SyncCompletedHandler callback, object userState)
         {
             List<ClearUpType> types = TypesOf(type);
-            types.ForEach(t => SetList(t, null, SyncState.Loading));
             return IOSScanManager.Run(delegate(AsyncTask task, object state)
             {
+                types.ForEach(t => SetList(t, null, SyncState.Loading));
                 try
                 {
                     DeviceFolder folder = IOSScanManager.CheckFolder(m_device);

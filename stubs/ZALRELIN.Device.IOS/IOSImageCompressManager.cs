@@ -29,10 +29,18 @@ namespace ZALRELIN.Device.IOS
             return IOSPhoto.PhotosOf(folder).FindAll(p => p.IsJpeg);
         }
 
-        /// <summary>The photo re-encoded at Quality.</summary>
+        /// <summary>The photo re-encoded at Quality (null when it cannot be decoded).</summary>
         public static byte[] Compress(string file)
         {
-            ImageResult image = ImageResult.FromMemory(File.ReadAllBytes(file), StbImageSharp.ColorComponents.RedGreenBlue);
+            ImageResult image;
+            try
+            {
+                image = ImageResult.FromMemory(File.ReadAllBytes(file), StbImageSharp.ColorComponents.RedGreenBlue);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
             using (MemoryStream ms = new MemoryStream())
             {
                 new ImageWriter().WriteJpg(image.Data, image.Width, image.Height, StbImageWriteSharp.ColorComponents.RedGreenBlue, ms, Quality);
@@ -59,7 +67,7 @@ namespace ZALRELIN.Device.IOS
 
         /// <summary>
         /// Re-encodes each JPEG photo in memory (scanChange before each); a photo the re-encode
-        /// shrinks by at least a tenth gets NeedCompress, AfterCompressSize and CompressRatio and is
+        /// shrinks by at least a tenth (one that cannot be decoded does not) gets NeedCompress, AfterCompressSize and CompressRatio and is
         /// reported through needcompressChange with its size after.
         /// </summary>
         public IAsyncTask ScanCompressImage(ScaningImageHandler scanChange, ScanImagerChangedHandler needcompressChange, SyncCompletedHandler complete, object userState)
@@ -80,7 +88,8 @@ namespace ZALRELIN.Device.IOS
                         scanChange(photo);
                     }
                     long size = photo.Size;
-                    long after = Compress(photo.FullPath).Length;
+                    byte[] compressed = Compress(photo.FullPath);
+                    long after = compressed == null ? size : compressed.Length;
                     photo.AfterCompressSize = after;
                     photo.CompressRatio = size == 0 ? 1 : (double)after / size;
                     photo.NeedCompress = after * 10 <= size * 9;
@@ -127,7 +136,7 @@ namespace ZALRELIN.Device.IOS
                         Directory.CreateDirectory(Path.GetDirectoryName(backup));
                         File.Copy(file, backup, true);
                         byte[] compressed = Compress(file);
-                        if (compressed.Length < new FileInfo(file).Length)
+                        if (compressed != null && compressed.Length < new FileInfo(file).Length)
                         {
                             File.WriteAllBytes(file + ".tmp", compressed);
                             File.Move(file + ".tmp", file, true);
@@ -164,7 +173,8 @@ namespace ZALRELIN.Device.IOS
         public void CompressSinglePhoto(IPhoto compressingPhoto, CompressPhotoCompleted finished)
         {
             DeviceFolder folder = IOSScanManager.CheckFolder(m_device);
-            long size = Compress(folder.FullPath(compressingPhoto.Path)).Length;
+            byte[] compressed = Compress(folder.FullPath(compressingPhoto.Path));
+            long size = compressed == null ? compressingPhoto.Size : compressed.Length;
             compressingPhoto.AfterCompressSize = size;
             if (finished != null)
             {
