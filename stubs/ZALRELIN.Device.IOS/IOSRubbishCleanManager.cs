@@ -6,7 +6,8 @@
 // Library/Caches, Library/Cookies and tmp, UninstallingApp the folders under Applications/ of apps
 // that are no longer installed (no record in device.json, or one marked deleted). Every call runs as
 // one of the device library's AsyncTasks; for each file it handles, a call reports
-// cleaningChanged(app name or the type's name, file) and then contentChanged(this, file).
+// cleaningChanged(the app's name, or null for a file of no app, file) and then
+// contentChanged(this, file).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -149,7 +150,7 @@ namespace ZALRELIN.Device.IOS
             {
                 foreach (string dir in TypeFolders(type))
                 {
-                    folder.FilesUnder(dir).ForEach(f => files.Add(new IOSRubbishFile(folder, f, type, type.ToString(), null)));
+                    folder.FilesUnder(dir).ForEach(f => files.Add(new IOSRubbishFile(folder, f, type, null, null)));
                 }
             }
             return files;
@@ -206,7 +207,7 @@ namespace ZALRELIN.Device.IOS
                         }
                     }
                     IOSRubbishFile ours = file as IOSRubbishFile;
-                    Report(ours ?? new IOSRubbishFile(folder, folder.FullPath(file.FilePath), file.FileType, file.FileType.ToString(), null), cleaningChanged, contentChanged);
+                    Report(ours ?? new IOSRubbishFile(folder, folder.FullPath(file.FilePath), file.FileType, null, null), cleaningChanged, contentChanged);
                     task.OnProgress((i + 1) * 100 / files.Count);
                 }
                 return true;
@@ -281,7 +282,7 @@ namespace ZALRELIN.Device.IOS
         /// <summary>The path on the device.</summary>
         public string FilePath { get { return m_path; } }
         public RubbishFileType FileType { get { return m_type; } }
-        /// <summary>The app the file belongs to, or the type's name.</summary>
+        /// <summary>The name of the app the file belongs to (null for a file of no app).</summary>
         public string AppName { get { return m_appName; } }
         public AppIgnoreType IgnoreType { get { return m_owner == null ? AppIgnoreType.Normal : m_owner.IgnoreType; } }
         public Bitmap AppIcon { get { return null; } }
