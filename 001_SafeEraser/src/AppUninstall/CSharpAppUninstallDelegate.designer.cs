@@ -13,11 +13,11 @@ namespace SafeEraser.AppUninstall
 		[Export ("init")]
 		public CSharpAppUninstallDelegate () : base (NSObjectFlag.Empty)
 		{
-			IsDirectBinding = GetType ().Assembly == SafeEraserUI.Messaging.this_assembly;
+			IsDirectBinding = GetType ().Assembly == SafeEraserUI1.Messaging.this_assembly;
 			if (IsDirectBinding) {
-				InitializeHandle (SafeEraserUI.Messaging.IntPtr_objc_msgSend (Handle, Selector.Init), "init");
+				InitializeHandle (SafeEraserUI1.Messaging.IntPtr_objc_msgSend (Handle, Selector.Init), "init");
 			} else {
-				InitializeHandle (SafeEraserUI.Messaging.IntPtr_objc_msgSendSuper (SuperHandle, Selector.Init), "init");
+				InitializeHandle (SafeEraserUI1.Messaging.IntPtr_objc_msgSendSuper (SuperHandle, Selector.Init), "init");
 			}
 		}
 
@@ -31,13 +31,13 @@ namespace SafeEraser.AppUninstall
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public CSharpAppUninstallDelegate (IntPtr handle) : base (handle)
 		{
-			IsDirectBinding = GetType ().Assembly == SafeEraserUI.Messaging.this_assembly;
+			IsDirectBinding = GetType ().Assembly == SafeEraserUI1.Messaging.this_assembly;
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public CSharpAppUninstallDelegate (NSObjectFlag t) : base (t)
 		{
-			IsDirectBinding = GetType ().Assembly == SafeEraserUI.Messaging.this_assembly;
+			IsDirectBinding = GetType ().Assembly == SafeEraserUI1.Messaging.this_assembly;
 		}
 
 		[Export ("appCount")]

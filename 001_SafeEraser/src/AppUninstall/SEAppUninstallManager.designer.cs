@@ -37,11 +37,11 @@ namespace SafeEraser.AppUninstall
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public SEAppUninstallManager () : base (NSObjectFlag.Empty)
 		{
-			IsDirectBinding = GetType ().Assembly == SafeEraserUI.Messaging.this_assembly;
+			IsDirectBinding = GetType ().Assembly == SafeEraserUI1.Messaging.this_assembly;
 			if (IsDirectBinding) {
-				InitializeHandle (SafeEraserUI.Messaging.IntPtr_objc_msgSend (Handle, Selector.Init), "init");
+				InitializeHandle (SafeEraserUI1.Messaging.IntPtr_objc_msgSend (Handle, Selector.Init), "init");
 			} else {
-				InitializeHandle (SafeEraserUI.Messaging.IntPtr_objc_msgSendSuper (SuperHandle, Selector.Init), "init");
+				InitializeHandle (SafeEraserUI1.Messaging.IntPtr_objc_msgSendSuper (SuperHandle, Selector.Init), "init");
 			}
 		}
 		
@@ -55,13 +55,13 @@ namespace SafeEraser.AppUninstall
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public SEAppUninstallManager (IntPtr handle) : base (handle)
 		{
-			IsDirectBinding = GetType ().Assembly == SafeEraserUI.Messaging.this_assembly;
+			IsDirectBinding = GetType ().Assembly == SafeEraserUI1.Messaging.this_assembly;
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public SEAppUninstallManager (NSObjectFlag t) : base (t)
 		{
-			IsDirectBinding = GetType ().Assembly == SafeEraserUI.Messaging.this_assembly;
+			IsDirectBinding = GetType ().Assembly == SafeEraserUI1.Messaging.this_assembly;
 		}
 
 		public override IntPtr ClassHandle {
@@ -74,9 +74,9 @@ namespace SafeEraser.AppUninstall
 			if (result == null)
 				throw new ArgumentNullException ("result");
 			if (IsDirectBinding) {
-				SafeEraserUI.Messaging.void_objc_msgSend_IntPtr (this.Handle, selScanAllAppFinish_Handle, result.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (this.Handle, selScanAllAppFinish_Handle, result.Handle);
 			} else {
-				SafeEraserUI.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selScanAllAppFinish_Handle, result.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selScanAllAppFinish_Handle, result.Handle);
 			}
 		}
 
@@ -86,9 +86,9 @@ namespace SafeEraser.AppUninstall
 			if (photo == null)
 				throw new ArgumentNullException ("photo");
 			if (IsDirectBinding) {
-				SafeEraserUI.Messaging.void_objc_msgSend_IntPtr (this.Handle, selScanSingleAppFinish_Handle, photo.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (this.Handle, selScanSingleAppFinish_Handle, photo.Handle);
 			} else {
-				SafeEraserUI.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selScanSingleAppFinish_Handle, photo.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selScanSingleAppFinish_Handle, photo.Handle);
 			}
 		}
 
@@ -98,9 +98,9 @@ namespace SafeEraser.AppUninstall
 			if (photo == null)
 				throw new ArgumentNullException ("photo");
 			if (IsDirectBinding) {
-				SafeEraserUI.Messaging.void_objc_msgSend_IntPtr (this.Handle, selStartScanSingleApp_Handle, photo.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (this.Handle, selStartScanSingleApp_Handle, photo.Handle);
 			} else {
-				SafeEraserUI.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selStartScanSingleApp_Handle, photo.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selStartScanSingleApp_Handle, photo.Handle);
 			}
 		}
 
@@ -110,9 +110,9 @@ namespace SafeEraser.AppUninstall
 			if (photo == null)
 				throw new ArgumentNullException ("photo");
 			if (IsDirectBinding) {
-				SafeEraserUI.Messaging.void_objc_msgSend_IntPtr (this.Handle, selStartUninstallSingleApp_Handle, photo.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (this.Handle, selStartUninstallSingleApp_Handle, photo.Handle);
 			} else {
-				SafeEraserUI.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selStartUninstallSingleApp_Handle, photo.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selStartUninstallSingleApp_Handle, photo.Handle);
 			}
 		}
 
@@ -122,9 +122,9 @@ namespace SafeEraser.AppUninstall
 			if (result == null)
 				throw new ArgumentNullException ("result");
 			if (IsDirectBinding) {
-				SafeEraserUI.Messaging.void_objc_msgSend_IntPtr (this.Handle, selUninstallAllAppFinish_Handle, result.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (this.Handle, selUninstallAllAppFinish_Handle, result.Handle);
 			} else {
-				SafeEraserUI.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selUninstallAllAppFinish_Handle, result.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selUninstallAllAppFinish_Handle, result.Handle);
 			}
 		}
 
@@ -136,9 +136,9 @@ namespace SafeEraser.AppUninstall
 			if (result == null)
 				throw new ArgumentNullException ("result");
 			if (IsDirectBinding) {
-				SafeEraserUI.Messaging.void_objc_msgSend_IntPtr_IntPtr (this.Handle, selUninstallSingleAppFinishResult_Handle, photo.Handle, result.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr_IntPtr (this.Handle, selUninstallSingleAppFinishResult_Handle, photo.Handle, result.Handle);
 			} else {
-				SafeEraserUI.Messaging.void_objc_msgSendSuper_IntPtr_IntPtr (this.SuperHandle, selUninstallSingleAppFinishResult_Handle, photo.Handle, result.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr_IntPtr (this.SuperHandle, selUninstallSingleAppFinishResult_Handle, photo.Handle, result.Handle);
 			}
 		}
 		
@@ -146,9 +146,9 @@ namespace SafeEraser.AppUninstall
 			[Export ("setCSharpAppUninstallDelegate:")]
 			set {
 				if (IsDirectBinding) {
-					SafeEraserUI.Messaging.void_objc_msgSend_IntPtr (this.Handle, selSetCSharpAppUninstallDelegate_Handle, value == null ? IntPtr.Zero : value.Handle);
+					SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (this.Handle, selSetCSharpAppUninstallDelegate_Handle, value == null ? IntPtr.Zero : value.Handle);
 				} else {
-					SafeEraserUI.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selSetCSharpAppUninstallDelegate_Handle, value == null ? IntPtr.Zero : value.Handle);
+					SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selSetCSharpAppUninstallDelegate_Handle, value == null ? IntPtr.Zero : value.Handle);
 				}
 				this.__mt_AppUninstallDelegate_var = value;
 			}

@@ -52,11 +52,11 @@ namespace SafeEraser.ImageCompress
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public SEImageCompressResult () : base (NSObjectFlag.Empty)
 		{
-			IsDirectBinding = GetType ().Assembly == SafeEraserUI.Messaging.this_assembly;
+			IsDirectBinding = GetType ().Assembly == SafeEraserUI1.Messaging.this_assembly;
 			if (IsDirectBinding) {
-				InitializeHandle (SafeEraserUI.Messaging.IntPtr_objc_msgSend (Handle, Selector.Init), "init");
+				InitializeHandle (SafeEraserUI1.Messaging.IntPtr_objc_msgSend (Handle, Selector.Init), "init");
 			} else {
-				InitializeHandle (SafeEraserUI.Messaging.IntPtr_objc_msgSendSuper (SuperHandle, Selector.Init), "init");
+				InitializeHandle (SafeEraserUI1.Messaging.IntPtr_objc_msgSendSuper (SuperHandle, Selector.Init), "init");
 			}
 		}
 		
@@ -70,13 +70,13 @@ namespace SafeEraser.ImageCompress
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public SEImageCompressResult (IntPtr handle) : base (handle)
 		{
-			IsDirectBinding = GetType ().Assembly == SafeEraserUI.Messaging.this_assembly;
+			IsDirectBinding = GetType ().Assembly == SafeEraserUI1.Messaging.this_assembly;
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public SEImageCompressResult (NSObjectFlag t) : base (t)
 		{
-			IsDirectBinding = GetType ().Assembly == SafeEraserUI.Messaging.this_assembly;
+			IsDirectBinding = GetType ().Assembly == SafeEraserUI1.Messaging.this_assembly;
 		}
 
 		public override IntPtr ClassHandle {
@@ -87,17 +87,17 @@ namespace SafeEraser.ImageCompress
 			[Export ("cancelled")]
 			get {
 				if (IsDirectBinding) {
-					return SafeEraserUI.Messaging.bool_objc_msgSend (this.Handle, selCancelledHandle);
+					return SafeEraserUI1.Messaging.bool_objc_msgSend (this.Handle, selCancelledHandle);
 				} else {
-					return SafeEraserUI.Messaging.bool_objc_msgSendSuper (this.SuperHandle, selCancelledHandle);
+					return SafeEraserUI1.Messaging.bool_objc_msgSendSuper (this.SuperHandle, selCancelledHandle);
 				}
 			}
 			[Export ("setCancelled:")]
 			set {
 				if (IsDirectBinding) {
-					SafeEraserUI.Messaging.void_objc_msgSend_bool (this.Handle, selSetCancelled_Handle, value);
+					SafeEraserUI1.Messaging.void_objc_msgSend_bool (this.Handle, selSetCancelled_Handle, value);
 				} else {
-					SafeEraserUI.Messaging.void_objc_msgSendSuper_bool (this.SuperHandle, selSetCancelled_Handle, value);
+					SafeEraserUI1.Messaging.void_objc_msgSendSuper_bool (this.SuperHandle, selSetCancelled_Handle, value);
 				}
 			}
 		}
@@ -106,17 +106,17 @@ namespace SafeEraser.ImageCompress
 			[Export ("errorCode")]
 			get {
 				if (IsDirectBinding) {
-					return SafeEraserUI.Messaging.int_objc_msgSend (this.Handle, selErrorCodeHandle);
+					return SafeEraserUI1.Messaging.int_objc_msgSend (this.Handle, selErrorCodeHandle);
 				} else {
-					return SafeEraserUI.Messaging.int_objc_msgSendSuper (this.SuperHandle, selErrorCodeHandle);
+					return SafeEraserUI1.Messaging.int_objc_msgSendSuper (this.SuperHandle, selErrorCodeHandle);
 				}
 			}
 			[Export ("setErrorCode:")]
 			set {
 				if (IsDirectBinding) {
-					SafeEraserUI.Messaging.void_objc_msgSend_int (this.Handle, selSetErrorCode_Handle, value);
+					SafeEraserUI1.Messaging.void_objc_msgSend_int (this.Handle, selSetErrorCode_Handle, value);
 				} else {
-					SafeEraserUI.Messaging.void_objc_msgSendSuper_int (this.SuperHandle, selSetErrorCode_Handle, value);
+					SafeEraserUI1.Messaging.void_objc_msgSendSuper_int (this.SuperHandle, selSetErrorCode_Handle, value);
 				}
 			}
 		}
@@ -125,18 +125,18 @@ namespace SafeEraser.ImageCompress
 			[Export ("errorText")]
 			get {
 				if (IsDirectBinding) {
-					return NSString.FromHandle (SafeEraserUI.Messaging.IntPtr_objc_msgSend (this.Handle, selErrorTextHandle));
+					return NSString.FromHandle (SafeEraserUI1.Messaging.IntPtr_objc_msgSend (this.Handle, selErrorTextHandle));
 				} else {
-					return NSString.FromHandle (SafeEraserUI.Messaging.IntPtr_objc_msgSendSuper (this.SuperHandle, selErrorTextHandle));
+					return NSString.FromHandle (SafeEraserUI1.Messaging.IntPtr_objc_msgSendSuper (this.SuperHandle, selErrorTextHandle));
 				}
 			}
 			[Export ("setErrorText:")]
 			set {
 				IntPtr arg0 = NSString.CreateNative (value);
 				if (IsDirectBinding) {
-					SafeEraserUI.Messaging.void_objc_msgSend_IntPtr (this.Handle, selSetErrorText_Handle, arg0);
+					SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (this.Handle, selSetErrorText_Handle, arg0);
 				} else {
-					SafeEraserUI.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selSetErrorText_Handle, arg0);
+					SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selSetErrorText_Handle, arg0);
 				}
 				NSString.ReleaseNative (arg0);
 			}
@@ -146,17 +146,17 @@ namespace SafeEraser.ImageCompress
 			[Export ("photoCount")]
 			get {
 				if (IsDirectBinding) {
-					return SafeEraserUI.Messaging.int_objc_msgSend (this.Handle, selPhotoCountHandle);
+					return SafeEraserUI1.Messaging.int_objc_msgSend (this.Handle, selPhotoCountHandle);
 				} else {
-					return SafeEraserUI.Messaging.int_objc_msgSendSuper (this.SuperHandle, selPhotoCountHandle);
+					return SafeEraserUI1.Messaging.int_objc_msgSendSuper (this.SuperHandle, selPhotoCountHandle);
 				}
 			}
 			[Export ("setPhotoCount:")]
 			set {
 				if (IsDirectBinding) {
-					SafeEraserUI.Messaging.void_objc_msgSend_int (this.Handle, selSetPhotoCount_Handle, value);
+					SafeEraserUI1.Messaging.void_objc_msgSend_int (this.Handle, selSetPhotoCount_Handle, value);
 				} else {
-					SafeEraserUI.Messaging.void_objc_msgSendSuper_int (this.SuperHandle, selSetPhotoCount_Handle, value);
+					SafeEraserUI1.Messaging.void_objc_msgSendSuper_int (this.SuperHandle, selSetPhotoCount_Handle, value);
 				}
 			}
 		}
@@ -165,17 +165,17 @@ namespace SafeEraser.ImageCompress
 			[Export ("progress")]
 			get {
 				if (IsDirectBinding) {
-					return SafeEraserUI.Messaging.int_objc_msgSend (this.Handle, selProgressHandle);
+					return SafeEraserUI1.Messaging.int_objc_msgSend (this.Handle, selProgressHandle);
 				} else {
-					return SafeEraserUI.Messaging.int_objc_msgSendSuper (this.SuperHandle, selProgressHandle);
+					return SafeEraserUI1.Messaging.int_objc_msgSendSuper (this.SuperHandle, selProgressHandle);
 				}
 			}
 			[Export ("setProgress:")]
 			set {
 				if (IsDirectBinding) {
-					SafeEraserUI.Messaging.void_objc_msgSend_int (this.Handle, selSetProgress_Handle, value);
+					SafeEraserUI1.Messaging.void_objc_msgSend_int (this.Handle, selSetProgress_Handle, value);
 				} else {
-					SafeEraserUI.Messaging.void_objc_msgSendSuper_int (this.SuperHandle, selSetProgress_Handle, value);
+					SafeEraserUI1.Messaging.void_objc_msgSendSuper_int (this.SuperHandle, selSetProgress_Handle, value);
 				}
 			}
 		}
@@ -184,17 +184,17 @@ namespace SafeEraser.ImageCompress
 			[Export ("result")]
 			get {
 				if (IsDirectBinding) {
-					return (ImageCompressResult) SafeEraserUI.Messaging.int_objc_msgSend (this.Handle, selResultHandle);
+					return (ImageCompressResult) SafeEraserUI1.Messaging.int_objc_msgSend (this.Handle, selResultHandle);
 				} else {
-					return (ImageCompressResult) SafeEraserUI.Messaging.int_objc_msgSendSuper (this.SuperHandle, selResultHandle);
+					return (ImageCompressResult) SafeEraserUI1.Messaging.int_objc_msgSendSuper (this.SuperHandle, selResultHandle);
 				}
 			}
 			[Export ("setResult:")]
 			set {
 				if (IsDirectBinding) {
-					SafeEraserUI.Messaging.void_objc_msgSend_int (this.Handle, selSetResult_Handle, (int) value);
+					SafeEraserUI1.Messaging.void_objc_msgSend_int (this.Handle, selSetResult_Handle, (int) value);
 				} else {
-					SafeEraserUI.Messaging.void_objc_msgSendSuper_int (this.SuperHandle, selSetResult_Handle, (int) value);
+					SafeEraserUI1.Messaging.void_objc_msgSendSuper_int (this.SuperHandle, selSetResult_Handle, (int) value);
 				}
 			}
 		}

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using MonoMac.Foundation;
 using MonoMac.AppKit;
 using MonoMac.ObjCRuntime;
-using SafeEraser.Common;
 using Messaging = SafeEraserUI1.Messaging;
 
 namespace SafeEraser.Wipe
