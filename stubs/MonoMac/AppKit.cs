@@ -54,7 +54,6 @@ namespace MonoMac.AppKit
 		{
 			Init ();
 			var app = SharedApplication;
-			Terminated = false;
 			var nib = NSBundle.MainBundle.ObjectForInfoDictionary ("NSMainNibFile");
 			if (nib != null)
 				NibReader.LoadNib (Path.Combine (AppDomain.CurrentDomain.BaseDirectory, nib + ".xib"), app);

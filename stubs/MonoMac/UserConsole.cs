@@ -26,6 +26,7 @@ namespace MonoMac.AppKit
 		public static void Run (TextReader input)
 		{
 			string line;
+			NSApplication.Terminated = false;
 			while (!NSApplication.Terminated && (line = input.ReadLine ()) != null) {
 				line = line.Trim ();
 				if (line.Length == 0)
