@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using global::SafeEraser.Model;
 using SafeEraser.Wipe;
 using SafeEraserCocoa;
