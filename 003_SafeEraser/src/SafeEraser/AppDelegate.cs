@@ -8,6 +8,7 @@ using MonoMac.ObjCRuntime;
 
 using SafeEraserCocoa;
 using ZALRELIN.Device.IOS;
+using ZALRELIN.Common.Log;
 
 namespace SafeEraser
 {
