@@ -1,11 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using MonoMac.AppKit;
-using MonoMac.ObjCRuntime;
 using Xunit;
 using ZALRELIN.Device.IOS;
 
@@ -16,26 +13,18 @@ namespace SafeEraser.Tests
     /// that DeviceAdapter's create…Interface made, on a copy of the sample device in a temp folder;
     /// the tests read what the native side printed.
     /// </summary>
-    public class CleanAdapterTests : IDisposable
+    [Collection("App")]
+    public class CleanAdapterTests : AppHarness
     {
         readonly string m_root;
         readonly string m_phone;
         readonly SmartDevice m_device;
         readonly DeviceAdapter m_adapter;
-        readonly List<KeyValuePair<IntPtr, string>> m_lines = new List<KeyValuePair<IntPtr, string>>();
-        bool m_cancelOnContent;
 
         public CleanAdapterTests()
         {
-            m_root = Path.Combine(Path.GetTempPath(), "clean-tests-" + Guid.NewGuid().ToString("N"));
-            m_phone = Path.Combine(m_root, "phone");
-            string dir = AppContext.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "stubs", "devices")))
-            {
-                dir = Path.GetDirectoryName(dir);
-            }
-            Copy(Directory.GetDirectories(Path.Combine(dir, "stubs", "devices"))[0], m_phone);
-            Runtime.Printed += OnPrinted;
+            m_root = Root;
+            m_phone = MakeDevice("phone");
             m_device = new SmartDevice(m_phone);
             m_adapter = new DeviceAdapter(m_device);
             m_device.SystemBackupDir = Path.Combine(m_root, "Backup");
@@ -45,36 +34,10 @@ namespace SafeEraser.Tests
             m_adapter.CreateImageCompressInterface();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            Runtime.Printed -= OnPrinted;
             m_adapter.DisposeResources();
-            Directory.Delete(m_root, true);
-        }
-
-        static void Copy(string from, string to)
-        {
-            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-            {
-                string target = Path.Combine(to, Path.GetRelativePath(from, file));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
-        }
-
-        void OnPrinted(IntPtr receiver, string line)
-        {
-            lock (m_lines)
-            {
-                m_lines.Add(new KeyValuePair<IntPtr, string>(receiver, line));
-                Monitor.PulseAll(m_lines);
-            }
-            Match task = Regex.Match(line, @"contentChanged:(?:appName:)?\] AsyncTaskAdapter(#\d+)");
-            if (m_cancelOnContent && task.Success)
-            {
-                m_cancelOnContent = false;
-                UserConsole.Execute(task.Groups[1].Value + " cancel");
-            }
+            base.Dispose();
         }
 
         IntPtr Privacy { get { return m_adapter.UIDevice().privacyManager.Handle; } }
@@ -87,31 +50,10 @@ namespace SafeEraser.Tests
         /// </summary>
         string Job(IntPtr ui, string command, string until)
         {
-            lock (m_lines)
-            {
-                m_lines.Clear();
-            }
+            Clear();
             string key = ui == Compress ? ".cSharpImageCompressDelegate " : ".delegate ";
             string answer = UserConsole.Execute("#" + ui + key + command);
-            DateTime end = DateTime.Now.AddSeconds(20);
-            lock (m_lines)
-            {
-                while (true)
-                {
-                    string text = string.Join("\n", m_lines.Where(l => l.Key == ui).Select(l => l.Value));
-                    if (until == null || text.Contains(until))
-                    {
-                        return answer + "\n" + text;
-                    }
-                    Assert.True(DateTime.Now < end, "no " + until + " in:\n" + text);
-                    Monitor.Wait(m_lines, 200);
-                }
-            }
-        }
-
-        static string Handle(string text, string pattern)
-        {
-            return "#" + Regex.Match(text, pattern).Groups[1].Value;
+            return answer + "\n" + WaitFor(until ?? "", ui);
         }
 
         [Fact]
@@ -226,7 +168,15 @@ namespace SafeEraser.Tests
         [Fact]
         public void CancelledGarbageScanFinishesCancelled()
         {
-            m_cancelOnContent = true;
+            OnLine = line =>
+            {
+                Match task = Regex.Match(line, @"contentChanged:(?:appName:)?\] AsyncTaskAdapter(#\d+)");
+                if (task.Success)
+                {
+                    OnLine = null;
+                    UserConsole.Execute(task.Groups[1].Value + " cancel");
+                }
+            };
             string text = Job(Garbage, "scanGarbage: 255", "taskFinished");
             Assert.Contains("result: 4", text);
             Assert.DoesNotContain("addPhoneApplication:", text);

@@ -10,7 +10,6 @@ namespace SafeEraser.Tests
     {
         class Rec : ICloneable
         {
-            public string Name;
             public object Clone() { return MemberwiseClone(); }
         }
 
