@@ -157,7 +157,7 @@ namespace MonoMac.Foundation
 		{
 			string s = ToString ();
 			if (s.StartsWith ("~", StringComparison.Ordinal))
-				s = Environment.GetFolderPath (Environment.SpecialFolder.UserProfile) + s.Substring (1);
+				s = Environment.GetFolderPath (Environment.SpecialFolder.UserProfile, Environment.SpecialFolderOption.DoNotVerify) + s.Substring (1);
 			return new NSString (s);
 		}
 

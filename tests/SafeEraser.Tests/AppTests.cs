@@ -234,6 +234,18 @@ namespace SafeEraser.Tests
         }
 
         [Fact]
+        public void CancelScanStopsTheScan()
+        {
+            string scan = Scan(Connected());
+            Send(scan + "backup:isTrial: 0 false");
+            WaitFor(@"backupCompleted:\]");
+            Clear();
+            OnLine = line => { if (line.Contains("scanDeletedData:result:")) { OnLine = null; Send(scan + "cancelScan"); } };
+            Send(scan + "scanDeletedDataWithDataTypes:scanPath: [1,2,4,8,16,32,256,8192] " + Root);
+            Assert.DoesNotContain("PhotoItem#", WaitFor(@"scanDeletedDataFinish:\] .*result: 4"));
+        }
+
+        [Fact]
         public void AppsAreListedAndCounted()
         {
             string scan = Scan(Connected());
