@@ -19,8 +19,6 @@ namespace MonoMac.ObjCRuntime
 			// The few answers the C# side needs to go on.
 			if (o.ClassName == "SafeEraserUI" && o.IsClass && sel == "cShapLogPath")
 				return NSString.CreateNative (Path.Combine (Path.GetTempPath (), "SafeEraser_csharp.log"));
-			if (o.ClassName == "SafeEraserUI" && !o.IsClass && sel == "applicationShouldTerminate")
-				return true;
 			if (o.Managed is NSApplication && sel == "terminate:") {
 				((NSApplication) o.Managed).Terminate (Runtime.GetNSObject ((IntPtr) args [0]));
 				return null;
@@ -50,6 +48,9 @@ namespace MonoMac.ObjCRuntime
 						return value;
 				}
 			}
+			// YES unless a value was set.
+			if (o.ClassName == "SafeEraserUI" && !o.IsClass && sel == "applicationShouldTerminate")
+				return true;
 
 			string line = string.Format ("{0}[{1} {2}]", o.IsClass ? "+" : "-", o.ClassName, sel);
 			if (args.Length > 0)

@@ -18,7 +18,7 @@
 //
 // device.json (camelCase names, read case-insensitively; every field optional; dates ISO 8601):
 // {
-//   "udid": "...", "uuid": "...", "name": "Anna's iPhone", "serialNumber": "...", "productType": "iPhone10,3",
+//   "udid": "...", "name": "Anna's iPhone", "serialNumber": "...", "productType": "iPhone10,3",
 //   "buildVersion": "17H35", "deviceClass": "iPhone", "osVersion": "13.7",
 //   "mode": "Normal" | "DFU" | "Recovery" | "Unknown",
 //   "connectable": true,            Connect() succeeds (false: connect failed)
@@ -67,7 +67,6 @@ namespace ZALRELIN.Device.IOS
     public class DeviceData
     {
         public string Udid { get; set; }
-        public string Uuid { get; set; }
         public string Name { get; set; }
         public string SerialNumber { get; set; }
         public string ProductType { get; set; }

@@ -111,12 +111,12 @@ namespace ZALRELIN.Device.IOS
         public IAsyncTask CompressImage(IList<IPhoto> SelectCompresslist, string photoBackupDir, SingleCompletedHandler singleComplete, SyncCompletedHandler complete, object userState)
         {
             List<IPhoto> photos = new List<IPhoto>(SelectCompresslist);
-            lock (m_compressingPhotos)
-            {
-                m_compressingPhotos.AddRange(photos);
-            }
             return IOSScanManager.Run(delegate(AsyncTask task, object state)
             {
+                lock (m_compressingPhotos)
+                {
+                    m_compressingPhotos.AddRange(photos);
+                }
                 try
                 {
                     DeviceFolder folder = IOSScanManager.CheckFolder(m_device);

@@ -238,8 +238,8 @@ namespace ZALRELIN.Device.IOS
 
         private static void RemoveEmptyFolders(DeviceFolder folder, string dir)
         {
-            string root = Path.GetFullPath(folder.FolderPath).TrimEnd(Path.DirectorySeparatorChar);
-            while (dir != null && Path.GetFullPath(dir).TrimEnd(Path.DirectorySeparatorChar) != root
+            string root = Path.GetFullPath(folder.FolderPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            while (dir != null && Path.GetFullPath(dir).StartsWith(root, StringComparison.Ordinal)
                 && Directory.Exists(dir) && Directory.GetFileSystemEntries(dir).Length == 0)
             {
                 Directory.Delete(dir);

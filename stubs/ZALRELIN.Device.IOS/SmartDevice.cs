@@ -15,7 +15,6 @@ namespace ZALRELIN.Device.IOS
     {
         private DeviceFolder m_folder;
         private string m_udid;
-        private string m_uuid;
         private string m_deviceName;
         private string m_serialNumber;
         private string m_productType;
@@ -38,7 +37,7 @@ namespace ZALRELIN.Device.IOS
         public DeviceMode Mode { get { return m_mode; } }
 
         public string UDID { get { return m_udid; } }
-        public string UUID { get { return m_uuid; } }
+        public string UUID { get { return m_udid; } }
         public string DeviceName { get { return m_deviceName; } }
         public string SerialNumber { get { return m_serialNumber; } }
         public string ProductType { get { return m_productType; } }
@@ -92,7 +91,6 @@ namespace ZALRELIN.Device.IOS
                 return;
             }
             m_udid = string.IsNullOrEmpty(data.Udid) ? folderName : data.Udid;
-            m_uuid = string.IsNullOrEmpty(data.Uuid) ? m_udid : data.Uuid;
             m_deviceName = data.Name;
             m_serialNumber = data.SerialNumber;
             m_productType = data.ProductType;

@@ -87,7 +87,7 @@ namespace SafeEraser.Tests
             string output = RunProgram(string.Join("\n", "SEDeviceManager.deviceListenDelegate startListen",
                 "click About SafeEraser", "click Hide SafeEraser", "click Preferences…", "click Register",
                 "click Check for Updates", "click Contact Us", "click Live Chat", "click Online Help", "click Order",
-                "click Support Center", "app clickAboutMenu:", ""), Root, m_devices);
+                "click Support Center", "click About", ""), Root, m_devices);
 
             Assert.Contains("|Version|: SafeEraser.1.0", File.ReadAllText(Path.Combine(Root, "SafeEraser_csharp.log")));
             Assert.Contains("-[SafeEraserUI showMainWindow]", output);
@@ -102,11 +102,15 @@ namespace SafeEraser.Tests
         }
 
         [Fact]
-        public void QuitMenuEndsTheProgramThroughTheUi()
+        public void QuitMenuEndsTheProgramThroughTheUiUnlessTheUiRefuses()
         {
-            string output = RunProgram("click Quit SafeEraser\nclick Live Chat\n", Root, m_devices);
+            string output = RunProgram(string.Join("\n", "SafeEraserUI setApplicationShouldTerminate: false",
+                "click Quit SafeEraser", "click Live Chat", "SafeEraserUI setApplicationShouldTerminate: true",
+                "click Quit SafeEraser", "click Order", ""), Root, m_devices);
             Assert.EndsWith("-[SafeEraserUI applicationWillTerminate]", output.TrimEnd());
-            Assert.DoesNotContain("clickLiveChatMenuItem", output);
+            Assert.Single(output.Split('\n'), line => line.Contains("applicationWillTerminate"));
+            Assert.Contains("clickLiveChatMenuItem", output);
+            Assert.DoesNotContain("clickOrderMenuItem", output);
         }
 
         [Fact]
@@ -159,7 +163,7 @@ namespace SafeEraser.Tests
             WaitFor(@"capacityLoaded\]");
             string info = Send(device);
             Assert.Contains("deviceName: \"Anna's iPhone\"", info);
-            Assert.Contains("udid: \"9C1E4B7A-2F3D-4E5A-8B6C-7D8E9F0A1B2C\"", info);
+            Assert.Contains("udid: \"00008030-001A2B3C4D5E6F70\"", info);
             Assert.Contains("majorOSVersion: 14, minorOSVersion: 2, buildOSVersion: 1", info);
             long used = 0;
             foreach (string file in Directory.GetFiles(Path.Combine(m_devices, "phone"), "*", SearchOption.AllDirectories))
@@ -207,7 +211,7 @@ namespace SafeEraser.Tests
         [Fact]
         public void ScanFindsTheDeletedRecordsOfEveryTypeInTheBackup()
         {
-            string scan = Scan(Connected());
+            string scan = Scan(Connected(("notes", JsonNode.Parse("[{\"id\": 3, \"title\": \"Undated\", \"deleted\": true}]"))));
             Send(scan + "scanDeletedDataWithDataTypes:scanPath: [1] " + Root);
             WaitFor(@"scanDeletedDataFinish:\] .*errorText: ""[^""]+"".*result: 2");
 
@@ -230,6 +234,7 @@ namespace SafeEraser.Tests
             Send(scan + "scanDeletedPrivacyDataWithDataType:scanPath: 16 " + Root);
             found = WaitFor(@"scanDeletedDataFinish:\] .*result: 1");
             Assert.Contains("NoteItem#", found);
+            Assert.DoesNotContain("0001-01-01", found);
             Assert.DoesNotContain("ContactItem#", found);
         }
 
@@ -286,6 +291,21 @@ namespace SafeEraser.Tests
             Assert.Contains(task + " 14 0", WaitFor(@"stepFinished:\] .*result: 1"));
             Assert.Equal(0, FilesUnder("Media", "PhotoData", "Deleted"));
             Assert.Equal(2, FilesUnder("Media", "DCIM"));
+        }
+
+        [Fact]
+        public void ITunesBackupWipeErasesTheBackupAndNothingAboveIt()
+        {
+            string device = Connected();
+            string scan = Scan(device);
+            Send(scan + "backup:isTrial: 0 false");
+            WaitFor(@"backupCompleted:\] .*result: 1");
+            string backup = Send(scan + "deviceBackupPath").Trim('"');
+            Send(device + ".delegate createEraserInterface");
+            Send(device + ".eraserManager.delegate partWipe:categories: 2 8192");
+            WaitFor(@"stepFinished:\] .*result: 1");
+            Assert.False(Directory.Exists(backup));
+            Assert.True(Directory.Exists(Path.GetDirectoryName(backup)));
         }
 
         [Fact]

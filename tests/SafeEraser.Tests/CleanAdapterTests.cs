@@ -122,7 +122,7 @@ namespace SafeEraser.Tests
             string loaded = Job(Privacy, "loadPrivacy: 64", "taskFinished");
             string photo = Handle(loaded, @"PhotoItem#(\d+) \{[^}]*IMG_0002");
             string saved = Path.Combine(m_root, "saved");
-            Job(Privacy, "saveImage:backupPath: [" + photo + "] \"" + saved + "\"", null);
+            Job(Privacy, "saveImage:backupPath: [#99999," + photo + "] \"" + saved + "\"", null);
             string localPath = Path.Combine(saved, "IMG_0002.JPG");
             for (int i = 0; i < 100 && UserConsole.Execute(photo + " isLoaded") != "true"; i++)
             {
@@ -211,6 +211,21 @@ namespace SafeEraser.Tests
             Assert.Contains("compressImageFinish:photoPath:] " + size + " \"" + photo + "\"", text);
             Assert.Contains("result: 1", text);
             Assert.Equal(original, File.ReadAllBytes(Path.Combine(backup, "100APPLE/IMG_0001.JPG")));
+        }
+
+        [Fact]
+        public void CancelledCompressLeavesNoPhotoCompressing()
+        {
+            Job(Compress, "scanImage", "scanAllImageFinish:");
+            string compress = "#" + Compress + ".cSharpImageCompressDelegate ";
+            for (int i = 0; i < 5; i++)
+            {
+                Clear();
+                UserConsole.Execute(compress + "compressImage:scanPath: [\"Media/DCIM/100APPLE/IMG_0001.JPG\"] \"" + m_root + "\"");
+                UserConsole.Execute(compress + "cancel");
+                WaitFor("compressAllImageFinish:", Compress);
+            }
+            Assert.Equal("[]", UserConsole.Execute(compress + "compressingPhotos"));
         }
 
         [Fact]

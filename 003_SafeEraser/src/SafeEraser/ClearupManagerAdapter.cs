@@ -162,12 +162,12 @@ namespace SafeEraser
 		/// </summary>
 		public override void SaveImage (NSArray items, string backupPath)
 		{
-			try {
-				for (uint index = 0; index < items.Count; index++) {
+			for (uint index = 0; index < items.Count; index++) {
+				try {
 					PhotoItem item = (PhotoItem)MonoMac.ObjCRuntime.Runtime.GetNSObject (items.ValueAt (index));
 					saveImage (item, backupPath);
+				} catch (System.Exception) {
 				}
-			} catch (System.Exception) {
 			}
 		}
 

@@ -197,7 +197,7 @@ namespace SafeEraser
 
 		public static string DateText(DateTime? time)
 		{
-			if (!time.HasValue) {
+			if (!time.HasValue || time.Value == DateTime.MinValue) {
 				return string.Empty;
 			}
 			return string.Format ("{0:D4}-{1:D2}-{2:D2}", time.Value.Year, time.Value.Month, time.Value.Day);
