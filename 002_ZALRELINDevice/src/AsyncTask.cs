@@ -78,9 +78,10 @@ namespace ZALRELIN.Device
         /// </summary>
         public override void Cancel()
         {
-            if (childrens != null)
+            IAsyncTask[] waited = childrens;
+            if (waited != null)
             {
-                foreach (IAsyncTask child in childrens)
+                foreach (IAsyncTask child in waited)
                     child.Cancel();
                 childrens = null;
             }

@@ -88,8 +88,8 @@ namespace ZALRELIN.Device
 				{
 					return this.fullInternal;
 				}
-				// A nonzero system metric switches the order to last name first; parts are joined
-				// without separators, so any spacing must come from the parts themselves.
+				// A nonzero system metric switches the order to last name first, with parts joined
+				// without separators; otherwise they are joined with spaces.
 				if (ContactName.GetSystemMetrics(42) != 0)
 				{
 					if (!string.IsNullOrEmpty(this.middleName))
@@ -111,14 +111,14 @@ namespace ZALRELIN.Device
 				{
 					if (!string.IsNullOrEmpty(this.middleName))
 					{
-						return string.Format("{0}{1}{2}", new object[]
+						return string.Format("{0} {1} {2}", new object[]
 						{
 							this.firstName,
 							this.middleName,
 							this.lastName
 						}).Trim();
 					}
-					return string.Format("{0}{1}", new object[]
+					return string.Format("{0} {1}", new object[]
 					{
 						this.firstName,
 						this.lastName

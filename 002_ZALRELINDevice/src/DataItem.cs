@@ -138,8 +138,11 @@ namespace ZALRELIN.Device
 			{
 				this.list.RaiseItemChanging(this, DataItemAction.Delete);
 				// Keeps the deleted data reachable through Record and OriginalRecord until the
-				// delete is committed.
-				this.originalRecord = this.currentRecord;
+				// delete is committed; a committed original stays, so a rollback restores it.
+				if (this.originalRecord == null)
+				{
+					this.originalRecord = this.currentRecord;
+				}
 				this.currentRecord = default(T);
 				this.list.RaiseItemChanged(this, DataItemAction.Delete);
 			}

@@ -32,7 +32,8 @@ namespace ZALRELIN.Device
         public void Add(IAsyncTask task)
         {
             if (task != null)
-                tasks.Enqueue(task);
+                lock (tasks)
+                    tasks.Enqueue(task);
         }
 
         protected override bool OnWork(object workUserState)
@@ -43,7 +44,9 @@ namespace ZALRELIN.Device
             {
                 try
                 {
-                    IAsyncTask task = tasks.Dequeue();
+                    IAsyncTask task;
+                    lock (tasks)
+                        task = tasks.Dequeue();
                     task.ProgressChanged += OnTaskProgressChanged;
 
                     AsyncTask asyncTask = task as AsyncTask;
@@ -65,6 +68,7 @@ namespace ZALRELIN.Device
                 catch (Exception e)
                 {
                     System.Diagnostics.Trace.WriteLine("ERROR: "+e.ToString());
+                    isSuccess = false;
                 }
                 doneTask++;
                 // Tasks added while the run is in progress can raise the count, so the total is
@@ -106,7 +110,8 @@ namespace ZALRELIN.Device
         {
             get
             {
-                return tasks.ToArray();
+                lock (tasks)
+                    return tasks.ToArray();
             }
         }
     }

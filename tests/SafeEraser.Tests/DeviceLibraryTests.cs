@@ -10,6 +10,7 @@ namespace SafeEraser.Tests
     {
         class Rec : ICloneable
         {
+            public string Name;
             public object Clone() { return MemberwiseClone(); }
         }
 
@@ -182,13 +183,21 @@ namespace SafeEraser.Tests
             list.Add(added);
             list.RejectChanges();
             Assert.Single(list);
+
+            kept.BeginEdit();
+            kept.Record.Name = "edited";
+            kept.EndEdit();
+            list.Remove(kept);
+            list.RejectChanges();
+            Assert.Equal(DataItemState.Unchanged, kept.ItemState);
+            Assert.Null(kept.Record.Name);
         }
 
         [Fact]
         public void ContactNameJoinsPartsUnlessFullIsSet()
         {
-            Assert.Equal("Ann Lee", new ContactName(null, "Ann ", "Lee").Full);
-            Assert.Equal("Ann M. Lee", new ContactName(null, "Ann ", "M. ", "Lee").Full);
+            Assert.Equal("Ann Lee", new ContactName(null, "Ann", "Lee").Full);
+            Assert.Equal("Ann M. Lee", new ContactName(null, "Ann", "M.", "Lee").Full);
             Assert.Equal("Dr. Lee", new ContactName("Dr. Lee", "Ann", "Lee").Full);
         }
 
