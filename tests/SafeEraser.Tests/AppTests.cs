@@ -159,6 +159,13 @@ namespace SafeEraser.Tests
         {
             string device = Connected();
             Send(device + ".delegate loadBaseInfo");
+            string json = Path.Combine(m_devices, "phone", "device.json");
+            string facts = File.ReadAllText(json);
+            File.WriteAllText(json, "{");
+            Send(device + ".delegate loadStorageInfo");
+            WaitFor(@"capacityLoaded\]");
+            File.WriteAllText(json, facts);
+            Clear();
             Send(device + ".delegate loadStorageInfo");
             WaitFor(@"capacityLoaded\]");
             string info = Send(device);
@@ -184,6 +191,11 @@ namespace SafeEraser.Tests
                 "findMyiPhoneOpened: true", "backupEncrypted: true" })
                 Assert.Contains(fact, state);
             Assert.Equal("true", Send(device + ".delegate checkRebootIsNoPassword"));
+
+            string unversioned = Plug("unversioned", ("paired", false), ("osVersion", null));
+            Send(unversioned + ".delegate connect");
+            Send(unversioned + ".delegate determineTrusted");
+            Assert.Contains("trusted: false", Send(unversioned));
         }
 
         string Scan(string device)

@@ -51,10 +51,12 @@ namespace A
             // matches the bare embedded name.
             if (args.Name.StartsWith(embeddedName)) {
 
-                Stream resourceStream = executingAssembly.GetManifestResourceStream(embeddedName);
+                using (Stream resourceStream = executingAssembly.GetManifestResourceStream(embeddedName))
+                {
                 byte[] rawAssembly = ZALRELIN.Device.Internal.ResourceDecryptor.Decrypt(0x61, resourceStream);
 
                 return System.Reflection.Assembly.Load(rawAssembly);
+                }
             }
             // Returning null lets the runtime try other handlers or report the load failure.
             return null;

@@ -152,9 +152,9 @@ namespace SafeEraser
 		
 		public string CocoaLogPath()
 		{
-			string currentDirectory= AppDomain.CurrentDomain.BaseDirectory;
-			// Going up three directory levels from the base directory places the log outside the
-			// app bundle.
+			string currentDirectory= AppDomain.CurrentDomain.BaseDirectory.TrimEnd(System.IO.Path.DirectorySeparatorChar);
+			// Going up three directory levels from the base directory (without its trailing
+			// separator) places the log outside the app bundle.
 			for( int i=0;i<3;i++) {
 				currentDirectory= System.IO.Path.GetDirectoryName(currentDirectory);
 			}

@@ -53,15 +53,17 @@ namespace SafeEraser
 		public override void ScanApps (){
 			try {
 				// Clears identifiers from the previous scan so an identifier from a previous scan
-				// can't resolve during uninstall; this clear and the lookup in UninstallApp are
-				// not locked.
-				this.m_appItemDictionary.Clear ();
+				// can't resolve during uninstall; like the adds, this clear and the lookup in
+				// UninstallApp are locked.
+				lock (m_lock) {
+					this.m_appItemDictionary.Clear ();
+				}
 				this.m_uninstallTask = null;
-				// Every failure is swallowed, so if the device or its manager is unset,
-				// ScanAllAppFinish is never called and the UI receives no completion.
 				m_uninstallTask = this.m_iosDevice.AppUninstallManager.ScanApps(15,new AppItemChangedHandler(onAppItemDiscovered),new AppItemChangedHandler(onSingleAppScan),new SyncCompletedHandler(onScanAppCompleted),null);
-			} catch (System.Exception) 
+			} catch (System.Exception e) 
 			{
+				// A scan that could not start still reaches the UI, as failed.
+				onScanAppCompleted(this, new SyncCompletedEventArgs(null, SyncResult.Failed, 0, e.Message));
 			}
 		}
 
@@ -143,7 +145,10 @@ namespace SafeEraser
 					// Names in appArray must be identifiers recorded by the latest scan; an
 					// unknown name throws KeyNotFoundException, which the catch below swallows, so
 					// no uninstall starts at all.
-					IAppItem appItem = this.m_appItemDictionary [str.ToString()];
+					IAppItem appItem;
+					lock (m_lock) {
+						appItem = this.m_appItemDictionary [str.ToString()];
+					}
 					appItemList.Add (appItem);
 
 					index ++;
@@ -277,13 +282,15 @@ namespace SafeEraser
 		{
 			try
 			{
-				// Open file for writing
-				System.IO.FileStream _FileStream = new System.IO.FileStream(_FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
+				// Open file for writing; using closes it even when the write fails
+				using (System.IO.FileStream _FileStream = new System.IO.FileStream(_FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+				{
 				// Writes a block of bytes to this stream using data from a byte array.
 				_FileStream.Write(_ByteArray, 0, _ByteArray.Length);
 
 				// close file stream
 				_FileStream.Close();
+				}
 
 				return true;
 			}

@@ -68,6 +68,8 @@ namespace SafeEraser
 			}
 			catch (Exception ex)
 			{
+				// A backup that could not start still reaches the UI, as failed.
+				m_backupSyncCompletedEventHandler(this, new SyncCompletedEventArgs(null, SyncResult.Failed, 0, ex.Message));
 			}
 
 		}
@@ -189,6 +191,8 @@ namespace SafeEraser
 			}
 			catch (Exception ex)
 			{
+				// A scan that could not start still reaches the UI, as failed.
+				m_syncCompletedEventHandler(this, new SyncCompletedEventArgs(null, SyncResult.Failed, 0, ex.Message));
 			}
 
 		}
@@ -201,6 +205,8 @@ namespace SafeEraser
 			}
 			catch (Exception ex)
 			{
+				// A scan that could not start still reaches the UI, as failed.
+				m_syncCompletedEventHandler(this, new SyncCompletedEventArgs(null, SyncResult.Failed, 0, ex.Message));
 			}
 		}
 		void m_scanProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
@@ -377,23 +383,24 @@ namespace SafeEraser
 			return m_mobiledevice.ScanManager.InvalidAppsCount;
 		}
 		/// <summary>
-		/// Returns false when writing fails and logs the exception. If Write throws, the stream is
-		/// not closed.
+		/// Returns false when writing fails and logs the exception; the stream is closed either way.
 		/// </summary>
 		public bool ByteArrayToFile(string _FileName, byte[] _ByteArray)
 		{
 			try
 			{
 				// Open file for writing
-				System.IO.FileStream _FileStream =
+				using (System.IO.FileStream _FileStream =
 					new System.IO.FileStream(_FileName, System.IO.FileMode.Create,
-					                         System.IO.FileAccess.Write);
+					                         System.IO.FileAccess.Write))
+				{
 				// Writes a block of bytes to this stream using data from
 				// a byte array.
 				_FileStream.Write(_ByteArray, 0, _ByteArray.Length);
 
 				// close file stream
 				_FileStream.Close();
+				}
 
 				return true;
 			}

@@ -717,9 +717,9 @@ namespace SafeEraser
                 if (!currDevice.Pair()) //检查设备是否已信任
                 {
                     // Pairing can fail on any version, but only devices reporting major version 7
-                    // or later are marked untrusted. Older systems always show as trusted even
-                    // when Pair() returns false.
-                    if (currDevice.OSVersion.Major >= 7)//ios7以下系统(不包括ios7)直接显示为已信任，成功率要比ios7以上系统好很多
+                    // or later, or no version yet, are marked untrusted. Older systems always show
+                    // as trusted even when Pair() returns false.
+                    if (currDevice.OSVersion == null || currDevice.OSVersion.Major >= 7)//ios7以下系统(不包括ios7)直接显示为已信任，成功率要比ios7以上系统好很多
                     {
                         status = false; //设备未信任
                     }
@@ -804,6 +804,10 @@ namespace SafeEraser
             }
             catch (System.Exception)
             {
+                // A load that could not start is over: a later call may start another.
+                mStorageSpaceInfos = null;
+                if (mUIDevice != null)
+                    mUIDevice.StorageInfoLoaded();
             }
         }
 
@@ -829,12 +833,15 @@ namespace SafeEraser
                 //销毁对象资源
                 mStorageSpaceInfos = null;
 
-                // StorageInfoLoaded is also signalled when mStorageSpaceInfos was already null. If
-                // anything above throws, the catch swallows it and this notification is not sent.
+                // StorageInfoLoaded is also signalled when mStorageSpaceInfos was already null, and
+                // when the figures could not be read (the catch below).
                 mUIDevice.StorageInfoLoaded();
             }
             catch (System.Exception)
             {
+                mStorageSpaceInfos = null;
+                if (mUIDevice != null)
+                    mUIDevice.StorageInfoLoaded();
             }
         }
 

@@ -40,11 +40,13 @@ namespace SecureStreams
 			// so the next resolver can try.
 			if (args.Name.StartsWith (assemblyName))
 			{
-				System.IO.Stream resourceStream = executing_assembly.GetManifestResourceStream (assemblyName);
+				using (System.IO.Stream resourceStream = executing_assembly.GetManifestResourceStream (assemblyName))
+				{
 				// The resource bytes are decoded before loading; the assembly is loaded from
 				// memory, not from a file.
 				byte[] assemblyBytes = ZALRELIN.Device.Internal.ResourceDecryptor.Decrypt(97, resourceStream);
 				return System.Reflection.Assembly.Load (assemblyBytes);
+				}
 			}
 			return null;
 		}
