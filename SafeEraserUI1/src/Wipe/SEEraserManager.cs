@@ -415,9 +415,9 @@ namespace SafeEraser.Wipe
 
 		static readonly IntPtr selAsyncTaskStepChangedOldStep_Handle = Selector.GetHandle ("asyncTask:stepChanged:oldStep:");
 
-		// -(void) asyncTask:(SEAsyncTask*)task stepChanged:(WipeStep)newStep oldStep:(WipeStep)oleStep;
+		// -(void) asyncTask:(SEAsyncTask*)task stepChanged:(WipeStep)newStep oldStep:(WipeStep)oldStep;
 		[Export ("asyncTask:stepChanged:oldStep:")]
-		public virtual void TaskStepChanged (SEAsyncTask task, WipeStep newStep, WipeStep oleStep)
+		public virtual void TaskStepChanged (SEAsyncTask task, WipeStep newStep, WipeStep oldStep)
 		{
 			// Only the task is checked, because the steps are value types and cannot be null.
 			if (task == null)
@@ -425,9 +425,9 @@ namespace SafeEraser.Wipe
 			if (IsDirectBinding) {
 				// Both steps cross as ints, so WipeStep's values and underlying type must match
 				// the native WipeStep.
-				Messaging.void_objc_msgSend_IntPtr_int_int (this.Handle, selAsyncTaskStepChangedOldStep_Handle, task.Handle, (int) newStep, (int) oleStep);
+				Messaging.void_objc_msgSend_IntPtr_int_int (this.Handle, selAsyncTaskStepChangedOldStep_Handle, task.Handle, (int) newStep, (int) oldStep);
 			} else {
-				Messaging.void_objc_msgSendSuper_IntPtr_int_int (this.SuperHandle, selAsyncTaskStepChangedOldStep_Handle, task.Handle, (int) newStep, (int) oleStep);
+				Messaging.void_objc_msgSendSuper_IntPtr_int_int (this.SuperHandle, selAsyncTaskStepChangedOldStep_Handle, task.Handle, (int) newStep, (int) oldStep);
 			}
 		}
 

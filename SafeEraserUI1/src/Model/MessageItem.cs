@@ -163,9 +163,9 @@ namespace SafeEraser.Model
       set {
         if (IsDirectBinding) {
           // A null value is sent as nil (IntPtr.Zero), which clears the native address.
-          SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (base.Handle, selSetAddress_Handle,  ((object)value) == null ? IntPtr.Zero : value.Handle);
+          SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (base.Handle, selSetAddress_Handle,  value == null ? IntPtr.Zero : value.Handle);
         } else {
-          SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (base.SuperHandle, selSetAddress_Handle,  ((object)value) == null ? IntPtr.Zero : value.Handle);
+          SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (base.SuperHandle, selSetAddress_Handle,  value == null ? IntPtr.Zero : value.Handle);
         }
         // The cache is updated after the native call, so it mirrors what was just stored, null
         // included.
@@ -191,10 +191,10 @@ namespace SafeEraser.Model
       [Export("setAttachments:")]
       set {
         if (IsDirectBinding) {
-          // The cast to NSObject reads the handle. Null becomes nil.
-          SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (base.Handle, selSetAttachments_Handle,  ((object)value) == null ? IntPtr.Zero : ((NSObject)value).Handle);
+          // Null becomes nil.
+          SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (base.Handle, selSetAttachments_Handle,  value == null ? IntPtr.Zero : value.Handle);
         } else {
-          SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (base.SuperHandle, selSetAttachments_Handle,  ((object)value) == null ? IntPtr.Zero : ((NSObject)value).Handle);
+          SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (base.SuperHandle, selSetAttachments_Handle,  value == null ? IntPtr.Zero : value.Handle);
         }
         __mt_Attachments_var = value;
       }

@@ -81,38 +81,38 @@ namespace SafeEraser.AppUninstall
 		}
 
 		[Export ("scanSingleAppFinish:")]
-		public virtual void ScanSingleAppFinish (SafeEraser.Model.AppObj photo)
+		public virtual void ScanSingleAppFinish (SafeEraser.Model.AppObj app)
 		{
-			if (photo == null)
-				throw new ArgumentNullException ("photo");
+			if (app == null)
+				throw new ArgumentNullException ("app");
 			if (IsDirectBinding) {
-				SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (this.Handle, selScanSingleAppFinish_Handle, photo.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (this.Handle, selScanSingleAppFinish_Handle, app.Handle);
 			} else {
-				SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selScanSingleAppFinish_Handle, photo.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selScanSingleAppFinish_Handle, app.Handle);
 			}
 		}
 
 		[Export ("startScanSingleApp:")]
-		public virtual void StartScanSingleApp (SafeEraser.Model.AppObj photo)
+		public virtual void StartScanSingleApp (SafeEraser.Model.AppObj app)
 		{
-			if (photo == null)
-				throw new ArgumentNullException ("photo");
+			if (app == null)
+				throw new ArgumentNullException ("app");
 			if (IsDirectBinding) {
-				SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (this.Handle, selStartScanSingleApp_Handle, photo.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (this.Handle, selStartScanSingleApp_Handle, app.Handle);
 			} else {
-				SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selStartScanSingleApp_Handle, photo.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selStartScanSingleApp_Handle, app.Handle);
 			}
 		}
 
 		[Export ("startUninstallSingleApp:")]
-		public virtual void StartUninstallSingleApp (SafeEraser.Model.AppObj photo)
+		public virtual void StartUninstallSingleApp (SafeEraser.Model.AppObj app)
 		{
-			if (photo == null)
-				throw new ArgumentNullException ("photo");
+			if (app == null)
+				throw new ArgumentNullException ("app");
 			if (IsDirectBinding) {
-				SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (this.Handle, selStartUninstallSingleApp_Handle, photo.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr (this.Handle, selStartUninstallSingleApp_Handle, app.Handle);
 			} else {
-				SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selStartUninstallSingleApp_Handle, photo.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr (this.SuperHandle, selStartUninstallSingleApp_Handle, app.Handle);
 			}
 		}
 
@@ -129,16 +129,16 @@ namespace SafeEraser.AppUninstall
 		}
 
 		[Export ("uninstallSingleAppFinish:result:")]
-		public virtual void UninstallSingleAppFinish (SafeEraser.Model.AppObj photo, SEAppUninstallResult result)
+		public virtual void UninstallSingleAppFinish (SafeEraser.Model.AppObj app, SEAppUninstallResult result)
 		{
-			if (photo == null)
-				throw new ArgumentNullException ("photo");
+			if (app == null)
+				throw new ArgumentNullException ("app");
 			if (result == null)
 				throw new ArgumentNullException ("result");
 			if (IsDirectBinding) {
-				SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr_IntPtr (this.Handle, selUninstallSingleAppFinishResult_Handle, photo.Handle, result.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSend_IntPtr_IntPtr (this.Handle, selUninstallSingleAppFinishResult_Handle, app.Handle, result.Handle);
 			} else {
-				SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr_IntPtr (this.SuperHandle, selUninstallSingleAppFinishResult_Handle, photo.Handle, result.Handle);
+				SafeEraserUI1.Messaging.void_objc_msgSendSuper_IntPtr_IntPtr (this.SuperHandle, selUninstallSingleAppFinishResult_Handle, app.Handle, result.Handle);
 			}
 		}
 		
