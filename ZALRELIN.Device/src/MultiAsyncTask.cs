@@ -10,21 +10,21 @@ namespace ZALRELIN.Device
     /// </summary>
     public class MultiAsyncTask:AsyncTask,IMultiAsyncTask
     {
-        int completeTask;
-        int doneTask;
+        int taskCount;
+        int doneCount;
         Queue<IAsyncTask> tasks;
         SyncCompletedHandler allCompleteHandler;
         SyncItemCompletedHandler itemCompleted;
 
-        public MultiAsyncTask(SyncCompletedHandler allComplete1, object userState)
-            : base(allComplete1, userState)
+        public MultiAsyncTask(SyncCompletedHandler completed, object userState)
+            : base(completed, userState)
         {
             tasks = new Queue<IAsyncTask>();
         }
-        public MultiAsyncTask(SyncCompletedHandler allComplete1, SyncCompletedHandler allComplete2, SyncItemCompletedHandler itemCompleted, object userState)
-            : base(allComplete2, userState)
+        public MultiAsyncTask(SyncCompletedHandler allCompleted, SyncCompletedHandler completed, SyncItemCompletedHandler itemCompleted, object userState)
+            : base(completed, userState)
         {
-            this.allCompleteHandler = allComplete1;
+            this.allCompleteHandler = allCompleted;
             this.itemCompleted = itemCompleted;
             tasks = new Queue<IAsyncTask>();
         }
@@ -38,8 +38,8 @@ namespace ZALRELIN.Device
 
         protected override bool OnWork(object workUserState)
         {
-            completeTask = tasks.Count;
-            doneTask = 0;
+            taskCount = tasks.Count;
+            doneCount = 0;
             while (tasks.Count > 0)
             {
                 try
@@ -70,11 +70,11 @@ namespace ZALRELIN.Device
                     System.Diagnostics.Trace.WriteLine("ERROR: "+e.ToString());
                     isSuccess = false;
                 }
-                doneTask++;
+                doneCount++;
                 // Tasks added while the run is in progress can raise the count, so the total is
                 // kept at least the number done.
-                if (doneTask > completeTask)
-                    completeTask = doneTask;
+                if (doneCount > taskCount)
+                    taskCount = doneCount;
             }
 
 
@@ -83,9 +83,9 @@ namespace ZALRELIN.Device
 
         void OnTaskProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            int p = Math.Min(100, e.ProgressPercentage);
+            int taskPercent = Math.Min(100, e.ProgressPercentage);
             // For example with 4 tasks, 2 done and the third at 50%: (200 + 50) / 4 = 62.
-            int percent = (doneTask * 100 + p)/completeTask;
+            int percent = (doneCount * 100 + taskPercent)/taskCount;
             OnProgress(percent);
         }
 

@@ -97,11 +97,10 @@ namespace ZALRELIN.Device
             {
                 if (!synchronous)
                 {
-                    WaitCallback callback=new WaitCallback(delegate(object userState)
+                    ThreadPool.QueueUserWorkItem(delegate(object userState)
                     {
                         Complete();
                     });
-                    ThreadPool.QueueUserWorkItem(callback);
                 }
             }
         }
@@ -112,7 +111,7 @@ namespace ZALRELIN.Device
         }
         public bool WaitTaskDone(IAsyncTask task, IAsyncTask[] childrens)
         {
-            return WaitTaskDone(task, childrens, -1);
+            return WaitTaskDone(task, childrens, Timeout.Infinite);
         }
         public bool WaitTaskDone(IAsyncTask task, IAsyncTask[] childrens, int millisecondsTimeout)
         {
@@ -144,9 +143,7 @@ namespace ZALRELIN.Device
                         // timed-out wait leaves this task's error fields unchanged.
                         if (task.IsCompleted)
                         {
-#pragma warning disable 0168
                             IAsyncTask2 asyncTask2 = task as IAsyncTask2;
-#pragma warning restore 0168
                             if (asyncTask2 != null)
                             {
                                 errorCode = asyncTask2.ErrorCode;
@@ -165,11 +162,11 @@ namespace ZALRELIN.Device
         }
         public bool WaitTaskDone(IAsyncTask task)
         {
-            return WaitTaskDone(task, -1);
+            return WaitTaskDone(task, Timeout.Infinite);
         }
         public bool WaitAll(params IAsyncTask[] tasks)
         {
-            return WaitAll(tasks, -1);
+            return WaitAll(tasks, Timeout.Infinite);
         }
         public bool WaitAll(IAsyncTask[] tasks, int millisecondsTimeout)
         {
@@ -189,7 +186,7 @@ namespace ZALRELIN.Device
                     i++;
                 }
 
-                // The handles array must be non-empty; with -1 as timeout the wait has no limit.
+                // The handles array must be non-empty; with Timeout.Infinite the wait has no limit.
                 return WaitHandle.WaitAll(waitHandles, millisecondsTimeout, true);
             }
             finally
@@ -200,7 +197,7 @@ namespace ZALRELIN.Device
 
         public IAsyncTask WaitAny(params IAsyncTask[] tasks)
         {
-            return WaitAny(tasks, -1);
+            return WaitAny(tasks, Timeout.Infinite);
         }
 
         public IAsyncTask WaitAny(IAsyncTask[] tasks, int millisecondsTimeout)

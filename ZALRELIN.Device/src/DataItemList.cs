@@ -16,11 +16,11 @@ namespace ZALRELIN.Device
 			/// Wraps the inner List&lt;T&gt; enumerator, so modifying the list while enumerating
 			/// throws as it would for List&lt;T&gt;.
 			/// </summary>
-			private IEnumerator<T> list;
+			private IEnumerator<T> inner;
 
-			internal TIEnumerator(IEnumerator<T> list)
+			internal TIEnumerator(IEnumerator<T> inner)
 			{
-				this.list = list;
+				this.inner = inner;
 			}
 
 			public void Dispose()
@@ -29,16 +29,14 @@ namespace ZALRELIN.Device
 
 			public bool MoveNext()
 			{
-				return this.list.MoveNext();
+				return this.inner.MoveNext();
 			}
 
 			public TI Current
 			{
 				get
 				{
-					// Boxing through object lets a T be cast to TI, which the generic constraint
-					// alone does not allow the compiler to do directly.
-					return (TI)((object)this.list.Current);
+					return this.inner.Current;
 				}
 			}
 
@@ -46,13 +44,13 @@ namespace ZALRELIN.Device
 			{
 				get
 				{
-					return this.list.Current;
+					return this.inner.Current;
 				}
 			}
 
 			void System.Collections.IEnumerator.Reset()
 			{
-				this.list.Reset();
+				this.inner.Reset();
 			}
 		}
 
@@ -79,26 +77,22 @@ namespace ZALRELIN.Device
 		{
 			// Iterates a snapshot because committing a deleted item removes it from the list
 			// during the loop.
-			T[] array = this.list.ToArray();
+			T[] snapshot = this.list.ToArray();
 
-			T[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			for (int i = 0; i < snapshot.Length; i++)
 			{
-				T t = array2[i];
-				t.AcceptChanges();
+				snapshot[i].AcceptChanges();
 			}
 		}
 
 		public void RejectChanges()
 		{
 			// Snapshot again: rolling back an added item removes it from the list.
-			T[] array = this.list.ToArray();
+			T[] snapshot = this.list.ToArray();
 
-			T[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			for (int i = 0; i < snapshot.Length; i++)
 			{
-				T t = array2[i];
-				t.RejectChanges();
+				snapshot[i].RejectChanges();
 			}
 		}
 
@@ -146,22 +140,22 @@ namespace ZALRELIN.Device
 
 		public T[] GetChanges(DataItemState states)
 		{
-			List<T> list = new List<T>(this.Count);
+			List<T> changes = new List<T>(this.Count);
 
 			foreach (T current in this.list)
 			{
 				if ((current.ItemState & states) != 0)
 				{
-					list.Add(current);
+					changes.Add(current);
 				}
 			}
 
-			return list.ToArray();
+			return changes.ToArray();
 		}
 
 		void IDataItemList.ListRemove(IDataItem item)
 		{
-			this.list.Remove((T)((object)item));
+			this.list.Remove((T)item);
 		}
 
 		/// <summary>
@@ -197,9 +191,9 @@ namespace ZALRELIN.Device
 			// Attach must come before the events so handlers see the item with its list set, not
 			// reporting Detached.
 			item.Attach(this);
-			((IDataItemList)this).RaiseItemChanging((IDataItem)item, DataItemAction.Add);
+			((IDataItemList)this).RaiseItemChanging(item, DataItemAction.Add);
 			this.ListAdd(item);
-			((IDataItemList)this).RaiseItemChanged((IDataItem)item, DataItemAction.Add);
+			((IDataItemList)this).RaiseItemChanged(item, DataItemAction.Add);
 		}
 
 		private void RemoveInternal(T item)
@@ -216,7 +210,7 @@ namespace ZALRELIN.Device
 
 		public void Add(TI item)
 		{
-			this.AddInternal((T)((object)item));
+			this.AddInternal((T)item);
 		}
 
 		public void Insert(int index, T item)
@@ -229,18 +223,17 @@ namespace ZALRELIN.Device
 
 		public void Insert(int index, TI item)
 		{
-			this.Insert(index, (T)((object)item));
+			this.Insert(index, (T)item);
 		}
 
 		public bool Remove(TI item)
 		{
-			int num = this.IndexOf(item);
-			bool flag = num >= 0;
-			if (flag)
+			bool found = this.IndexOf(item) >= 0;
+			if (found)
 			{
-				this.RemoveInternal((T)((object)item));
+				this.RemoveInternal((T)item);
 			}
-			return flag;
+			return found;
 		}
 
 		public void RemoveAt(int index)
@@ -262,12 +255,12 @@ namespace ZALRELIN.Device
 
 		public int IndexOf(TI item)
 		{
-			return this.list.IndexOf((T)((object)item));
+			return this.list.IndexOf((T)item);
 		}
 
 		public bool Contains(TI item)
 		{
-			return this.list.Contains((T)((object)item));
+			return this.list.Contains((T)item);
 		}
 
 		public void CopyTo(T[] array, int arrayIndex)
@@ -281,7 +274,7 @@ namespace ZALRELIN.Device
 			{
 				// No bounds check of its own; a target too short throws IndexOutOfRangeException
 				// after the earlier slots are already written.
-				array[i + arrayIndex] = (TI)((object)this.list[i]);
+				array[i + arrayIndex] = this.list[i];
 			}
 		}
 
@@ -294,12 +287,12 @@ namespace ZALRELIN.Device
 		{
 			get
 			{
-				return (TI)((object)this.list[index]);
+				return this.list[index];
 			}
 			set
 			{
 				// Replaces the slot directly, with no Attach and no change events.
-				this.list[index] = (T)((object)value);
+				this.list[index] = (T)value;
 			}
 		}
 
@@ -396,7 +389,7 @@ namespace ZALRELIN.Device
 
 		public int IncVersion()
 		{
-			return this.version = this.version + 1;
+			return ++this.version;
 		}
 
 		public int SyncVersion

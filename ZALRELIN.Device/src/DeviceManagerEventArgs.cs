@@ -238,7 +238,7 @@ namespace ZALRELIN.Device
 		/// <summary>
 		/// The default error code is -1 with empty error text, for results that carry no error.
 		/// </summary>
-		public BeforeCompressScanArgs(SyncResult result, int photoCount) : this(result, string.Empty, -1, photoCount)
+		public BeforeCompressScanArgs(SyncResult result, int photoCount) : this(result, string.Empty, DefaultErrorCode, photoCount)
 		{
 		}
 	}

@@ -50,11 +50,11 @@ namespace ZALRELIN.Device.Internal
         /// </summary>
         static string GetAssemblyName(Assembly assembly)
         {
-            string e = assembly.FullName;
-            int l = e.IndexOf(',');
-            if (l >= 0)
-                e = e.Substring(0, l);
-            return e;
+            string name = assembly.FullName;
+            int comma = name.IndexOf(',');
+            if (comma >= 0)
+                name = name.Substring(0, comma);
+            return name;
         }
 
         /// <summary>
@@ -65,29 +65,29 @@ namespace ZALRELIN.Device.Internal
         {
             try
             {
-                string e = assembly.FullName;
-                int l = e.IndexOf("PublicKeyToken=");
-                if (l < 0)
+                string name = assembly.FullName;
+                int index = name.IndexOf("PublicKeyToken=");
+                if (index < 0)
                 {
-                    l = e.IndexOf("publickeytoken=");
+                    index = name.IndexOf("publickeytoken=");
                 }
 
-                if (l < 0)
+                if (index < 0)
                     return null;
 
                 // Skips past the 15 characters of "PublicKeyToken=" to reach the first hex digit.
-                l += 15;
-                if (e[l] == 'n' || e[l] == 'N')
+                index += 15;
+                if (name[index] == 'n' || name[index] == 'N')
                     return null;
 
-                string m = e.Substring(l, 16);
-                long n = long.Parse(m, System.Globalization.NumberStyles.HexNumber);
-                byte[] o = BitConverter.GetBytes(n);
+                string tokenHex = name.Substring(index, 16);
+                long tokenValue = long.Parse(tokenHex, System.Globalization.NumberStyles.HexNumber);
+                byte[] token = BitConverter.GetBytes(tokenValue);
                 // GetBytes gives the bytes in machine order, little-endian on the usual platforms.
                 // Reversing puts them back in the order the digits were written, so
                 // "0123456789abcdef" yields 01 23 ... ef.
-                Array.Reverse(o);
-                return o;
+                Array.Reverse(token);
+                return token;
             }
             catch
             {
@@ -103,19 +103,19 @@ namespace ZALRELIN.Device.Internal
         /// <returns>Byte Array</returns>
         internal static byte[] DecryptSynchronized(Stream stream)
         {
-            byte[] rgbIV2;
+            byte[] result;
             // The lock must cover the whole call, because DecryptCore resets and refills the
             // shared buffers.
             Monitor.Enter(syncRoot);
             try
             {
-                rgbIV2 = DecryptCore(0x61, stream);
+                result = DecryptCore(0x61, stream);
             }
             finally
             {
                 Monitor.Exit(syncRoot);
             }
-            return rgbIV2;
+            return result;
         }
 
         /// <summary>
@@ -167,11 +167,11 @@ namespace ZALRELIN.Device.Internal
 
                 // Payload layout when encrypted: 8 bytes of IV, then 8 bytes of key, then
                 // ciphertext to the end of the stream.
-                int read0 = stream.Read(iv, 0, 8);
+                stream.Read(iv, 0, 8);
                 des.IV = iv;
 
                 byte[] key = new byte[8] { 0, 0, 0, 0, 0, 0, 0, 0 };
-                int red1 = stream.Read(key, 0, 8);
+                stream.Read(key, 0, 8);
 
                 bool isNull = true;
                 foreach (byte b in key)
@@ -201,26 +201,25 @@ namespace ZALRELIN.Device.Internal
                 decryptBuffer.Position = 0;
                 decryptBuffer.SetLength(0);
 
-                var desdecrypt = des.CreateDecryptor();
-                int bs1 = desdecrypt.InputBlockSize;
-                int bs2 = desdecrypt.OutputBlockSize;
-                byte[] outBuffer = new byte[desdecrypt.OutputBlockSize];
-                byte[] inBuffer = new byte[desdecrypt.InputBlockSize];
-                var momoslol = (int)stream.Position;
+                var decryptor = des.CreateDecryptor();
+                int blockSize = decryptor.InputBlockSize;
+                byte[] outBuffer = new byte[decryptor.OutputBlockSize];
+                byte[] inBuffer = new byte[decryptor.InputBlockSize];
+                var position = (int)stream.Position;
 
                 // Full blocks are fed one at a time while more than one block remains. The rest,
                 // which must include the final padded block, goes to TransformFinalBlock.
-                while (momoslol + bs1 < stream.Length)
+                while (position + blockSize < stream.Length)
                 {
-                    int h1 = stream.Read(inBuffer, 0, bs1);
-                    int h2 = desdecrypt.TransformBlock(inBuffer, 0, bs1, outBuffer, 0);
-                    decryptBuffer.Write(outBuffer, 0, h2);
-                    momoslol += bs1;
+                    stream.Read(inBuffer, 0, blockSize);
+                    int written = decryptor.TransformBlock(inBuffer, 0, blockSize, outBuffer, 0);
+                    decryptBuffer.Write(outBuffer, 0, written);
+                    position += blockSize;
                 }
 
-                int h3 = stream.Read(inBuffer, 0, (int)(stream.Length - momoslol));
-                byte[] bytseslol = desdecrypt.TransformFinalBlock(inBuffer, 0, (int)(stream.Length - momoslol));
-                decryptBuffer.Write(bytseslol, 0, bytseslol.Length);
+                stream.Read(inBuffer, 0, (int)(stream.Length - position));
+                byte[] finalBlock = decryptor.TransformFinalBlock(inBuffer, 0, (int)(stream.Length - position));
+                decryptBuffer.Write(finalBlock, 0, finalBlock.Length);
 
                 // When decryption ran, any inflate step reads the decrypted bytes from the start
                 // rather than the original stream.
@@ -272,19 +271,9 @@ namespace ZALRELIN.Device.Internal
             // When neither flag is set, the remaining bytes after the 4-byte header are returned
             // unchanged.
             var mdata = new byte[stream.Length - stream.Position];
-            var bytes = stream.Read(mdata, 0, mdata.Length);
+            stream.Read(mdata, 0, mdata.Length);
 
             return mdata;
         }
-    }
-}
-
-namespace System.Security
-{
-    /// <summary>
-    /// .NET has no host protection; declared so the catch in ResourceDecryptor.Decrypt compiles.
-    /// </summary>
-    internal class HostProtectionException : SystemException
-    {
     }
 }

@@ -62,17 +62,16 @@ namespace ZALRELIN.Device
                 if (result != null)
                 {
                     completedTask = result;
-                    // Local copy; the field isSuccess is unchanged and the outcome goes only
-                    // through DoComplete.
-                    bool isSuccess = result.IsSuccessCompleted;
+                    // The field isSuccess is unchanged; the outcome goes only through DoComplete.
+                    bool succeeded = result.IsSuccessCompleted;
                     if (oneTask != null)
                     {
                         if (parallelResult == ParallelResult.OneSuccess)
-                            isSuccess &= result == oneTask;
+                            succeeded &= result == oneTask;
                         else
-                            isSuccess &= result != oneTask;
+                            succeeded &= result != oneTask;
 
-                        if (!isSuccess)
+                        if (!succeeded)
                         {
                             IAsyncTask2 asyncTask2=result as IAsyncTask2;
                             if (asyncTask2 != null)
@@ -83,9 +82,9 @@ namespace ZALRELIN.Device
                             }
                         }
                     }
-                    DoComplete(isSuccess);
+                    DoComplete(succeeded);
                 }
-                else if (millisecondsTimeout == -1)
+                else if (millisecondsTimeout == System.Threading.Timeout.Infinite)
                 {
                     DoComplete(false);
                 }

@@ -74,16 +74,14 @@ namespace ZALRELIN.Device
         {
             get
             {
-                bool isLastPage;
                 if ((this.pageCount != 0) && (this.pageIndex < (this.pageCount - 1)))
                 {
-                    isLastPage = false;
+                    return false;
                 }
                 else
                 {
-                    isLastPage = true;
+                    return true;
                 }
-                return isLastPage;
             }
         }
 

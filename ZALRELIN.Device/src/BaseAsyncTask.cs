@@ -191,8 +191,7 @@ namespace ZALRELIN.Device
         /// </summary>
         public Boolean WaitDone()
         {
-            // -1 means wait with no time limit.
-            return WaitDone(-1);
+            return WaitDone(Timeout.Infinite);
         }
 
         /// <summary>
@@ -410,17 +409,17 @@ namespace ZALRELIN.Device
         /// </summary>
         protected void Complete(SyncCompletedEventArgs e)
         {
-            bool isCompleted;
+            bool wasCompleted;
             lock (this.lockObj)
             {
                 // Read and set under the lock, so only one caller raises OnCompleted.
-                isCompleted = this.isCompleted;
+                wasCompleted = this.isCompleted;
                 this.isCompleted = true;
             }
 
             // When the set for isCompleted field, there is the chance that two Complete called. 
             // To avoid complete event called twice or more.
-            if (!isCompleted)
+            if (!wasCompleted)
             {
                 OnCompleted(e);
             }
@@ -429,7 +428,7 @@ namespace ZALRELIN.Device
             {
                 // The handle is set only after the completion handlers return, so waiters wake
                 // after the callbacks finish.
-                if (this.handle != null) { var b = this.handle.Set(); }
+                if (this.handle != null) { this.handle.Set(); }
             }
         }
 
@@ -523,15 +522,15 @@ namespace ZALRELIN.Device
         /// </summary>
         public void FireCompletedCallbacks()
         {
-            Dictionary<SyncCompletedHandler, object> completedCallbackList;
+            Dictionary<SyncCompletedHandler, object> callbacks;
             lock (this.lockObj)
             {
                 // The list is copied under the lock, so callbacks can add or remove entries while
                 // this loop runs without breaking the enumeration.
-                completedCallbackList = new Dictionary<SyncCompletedHandler, object>(this.completedCallbackList);
+                callbacks = new Dictionary<SyncCompletedHandler, object>(this.completedCallbackList);
             }
 
-            foreach (var info in completedCallbackList)
+            foreach (var info in callbacks)
             {
                 if (info.Key != null)
                 {
