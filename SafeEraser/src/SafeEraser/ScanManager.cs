@@ -111,28 +111,28 @@ namespace SafeEraser
 		void m_backupSyncCompletedEventHandler(object sender, SyncCompletedEventArgs e)
 		{
 			try{
-				var presult = new SEScanResult();
-				presult.Cancelled = e.Cancelled;
-				presult.ErrorCode = e.ErrorCode;
-				presult.ErrorText = e.ErrorText;
-				presult.ProgressPercentage = e.ProgressPercentage;
+				var scanResult = new SEScanResult();
+				scanResult.Cancelled = e.Cancelled;
+				scanResult.ErrorCode = e.ErrorCode;
+				scanResult.ErrorText = e.ErrorText;
+				scanResult.ProgressPercentage = e.ProgressPercentage;
 				switch (e.Result)
 				{
 				case SyncResult.Cancelled:
-					presult.Result= ScanTaskResult.kScanResult_Cancelled;
+					scanResult.Result= ScanTaskResult.kScanResult_Cancelled;
 					break;
 				case SyncResult.Success:
-					presult.Result= ScanTaskResult.kScanResult_Success;
+					scanResult.Result= ScanTaskResult.kScanResult_Success;
 					break;
 				case SyncResult.Failed:
-					presult.Result= ScanTaskResult.kScanResult_Failed;
+					scanResult.Result= ScanTaskResult.kScanResult_Failed;
 					break;
 				default:
-					presult.Result=ScanTaskResult.kScanResult_Unknown;
+					scanResult.Result=ScanTaskResult.kScanResult_Unknown;
 					break;
 				}
 
-			m_SEScanManagerUI.BackupCompleted(presult);
+			m_SEScanManagerUI.BackupCompleted(scanResult);
 			}
 			catch (Exception ex)
 			{
@@ -180,8 +180,7 @@ namespace SafeEraser
 			for(uint index=0;index<dataTypes.Count;index++)
 			{
 				NSNumber number = new NSNumber(dataTypes.ValueAt(index));
-				ScanDataType eType = (ScanDataType)number.IntValue;
-				scanTypesList.Add((RecoverDataType)eType);
+				scanTypesList.Add((RecoverDataType)number.IntValue);
 			}
 			// Scan and app listing share m_currentScanTask, so a GetApps call replaces the scan
 			// handle and CancelScan then cancels the app listing.
@@ -223,9 +222,7 @@ namespace SafeEraser
 		void m_scanPrivacyTypeChangedEventHandler(object sender, ScanPrivacyTypeChangedEventArgs e)
 		{
 			try{
-			var newStep = e.NewStep;
-			var oldStep = e.OldStep;
-			m_SEScanManagerUI.ScanDeletedDataTypeChanged((ScanDataType)newStep,(ScanDataType)oldStep);
+			m_SEScanManagerUI.ScanDeletedDataTypeChanged((ScanDataType)e.NewStep,(ScanDataType)e.OldStep);
 			}
 			catch (Exception ex)
 			{
@@ -248,22 +245,21 @@ namespace SafeEraser
 			if(deletedData == null)
 				return;
 			
-			var presult = new SEScanResult();
+			var scanResult = new SEScanResult();
 			
-			var presultvalue= e.Result;
-			switch (presultvalue)
+			switch (e.Result)
 			{
 			case SyncResult.Cancelled:
-				presult.Result= ScanTaskResult.kScanResult_Cancelled;
+				scanResult.Result= ScanTaskResult.kScanResult_Cancelled;
 				break;
 			case SyncResult.Success:
-				presult.Result= ScanTaskResult.kScanResult_Success;
+				scanResult.Result= ScanTaskResult.kScanResult_Success;
 				break;
 			case SyncResult.Failed:
-				presult.Result= ScanTaskResult.kScanResult_Failed;
+				scanResult.Result= ScanTaskResult.kScanResult_Failed;
 				break;
 			default:
-				presult.Result=ScanTaskResult.kScanResult_Unknown;
+				scanResult.Result=ScanTaskResult.kScanResult_Unknown;
 				break;
 			}
 			
@@ -306,7 +302,7 @@ namespace SafeEraser
 			}
 			if(data != null)
 			{
-				m_SEScanManagerUI.ScanDeletedDataContentChanged(data,presult,count,(ScanDataType)currentDataType);
+				m_SEScanManagerUI.ScanDeletedDataContentChanged(data,scanResult,count,(ScanDataType)currentDataType);
 			}
 			}
 			}
@@ -318,28 +314,28 @@ namespace SafeEraser
 		void m_syncCompletedEventHandler(object sender, SyncCompletedEventArgs e)
 		{
 			try{
-			var presult = new SEScanResult();
-			presult.Cancelled = e.Cancelled;
-			presult.ErrorCode = e.ErrorCode;
-			presult.ErrorText = e.ErrorText;
-			presult.ProgressPercentage = e.ProgressPercentage;
+			var scanResult = new SEScanResult();
+			scanResult.Cancelled = e.Cancelled;
+			scanResult.ErrorCode = e.ErrorCode;
+			scanResult.ErrorText = e.ErrorText;
+			scanResult.ProgressPercentage = e.ProgressPercentage;
 			switch (e.Result)
 			{
 			case SyncResult.Cancelled:
-				presult.Result= ScanTaskResult.kScanResult_Cancelled;
+				scanResult.Result= ScanTaskResult.kScanResult_Cancelled;
 				break;
 			case SyncResult.Success:
-				presult.Result= ScanTaskResult.kScanResult_Success;
+				scanResult.Result= ScanTaskResult.kScanResult_Success;
 				break;
 			case SyncResult.Failed:
-				presult.Result= ScanTaskResult.kScanResult_Failed;
+				scanResult.Result= ScanTaskResult.kScanResult_Failed;
 				break;
 			default:
-				presult.Result=ScanTaskResult.kScanResult_Unknown;
+				scanResult.Result=ScanTaskResult.kScanResult_Unknown;
 				break;
 			}
 			
-			m_SEScanManagerUI.ScanDeletedDataFinish(presult);
+			m_SEScanManagerUI.ScanDeletedDataFinish(scanResult);
 			}
 			catch (Exception ex)
 			{
@@ -417,8 +413,7 @@ namespace SafeEraser
 		public NSImage GetImagefromByteArray(byte[] byteArrayIn)
 		{
 			NSData data =  NSData.FromArray(byteArrayIn);
-			NSImage image = new NSImage(data);
-			return image;
+			return new NSImage(data);
 		}
 		/// <summary>
 		/// Builds a new array from UserApps on every call. Apps with null ImageData get no
@@ -437,8 +432,7 @@ namespace SafeEraser
 				appitem.Path = app.Path;
 				if (app.ImageData!= null)
 				{
-					NSImage image = GetImagefromByteArray(app.ImageData);
-					appitem.ImageIcon = image;
+					appitem.ImageIcon = GetImagefromByteArray(app.ImageData);
 				}
 				appList.Add(appitem);
 			}

@@ -146,8 +146,8 @@ namespace SafeEraser
 			try {
 				List<string> pathList = new List<string> ();
 				for (uint index = 0; index < photoPaths.Count; index++) {
-					NSString str = (NSString)MonoMac.ObjCRuntime.Runtime.GetNSObject (photoPaths.ValueAt (index));
-					pathList.Add (str.ToString ());
+					NSString path = (NSString)MonoMac.ObjCRuntime.Runtime.GetNSObject (photoPaths.ValueAt (index));
+					pathList.Add (path.ToString ());
 				}
 				task = this.m_device.ClearUpManager.SavePhotoLibrary (pathList, new SyncCompletedHandler (onTaskCompleted), ocTask);
 			} catch (System.Exception ex) {

@@ -38,7 +38,7 @@ namespace SafeEraser
 			session.SessionId = thread.Id;
 			session.SessionName = thread.Threadname;
 			session.LastSmsTime = DateText (thread.LastSmsTime);
-			session.Type = (SEMessageType)(int)thread.Type;
+			session.Type = (SEMessageType)thread.Type;
 
 			NSMutableArray addresses = new NSMutableArray ();
 			if (thread.Addresses != null) {
@@ -60,7 +60,7 @@ namespace SafeEraser
 					message.CreateTime = DateText (sms.Createtime);
 					message.SentFromSelf = sms.SendedByMe;
 					message.SentSuccess = sms.SendSuccess;
-					message.Type = (SEMessageType)(int)sms.Type;
+					message.Type = (SEMessageType)sms.Type;
 					message.group = addresses.Count > 1;
 					message.HasAttachment = sms.HasAttachments;
 
@@ -102,7 +102,7 @@ namespace SafeEraser
 			item.Phone = history.Phone;
 			item.Date = DateText (history.Date);
 			item.Duration = history.Duration;
-			item.CallHistoryType = (SECallHistoryType)(int)history.HistoryType;
+			item.CallHistoryType = (SECallHistoryType)history.HistoryType;
 			return item;
 		}
 
@@ -191,7 +191,7 @@ namespace SafeEraser
 			progress.ErrorCode = e.ErrorCode;
 			progress.ErrorText = e.ErrorText;
 			progress.ProgressPercentage = e.ProgressPercentage;
-			progress.Result = (TaskResult)(int)e.Result;
+			progress.Result = (TaskResult)e.Result;
 			return progress;
 		}
 

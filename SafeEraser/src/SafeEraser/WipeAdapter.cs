@@ -149,8 +149,7 @@ namespace SafeEraser
 			{
 			if (e != null)
 			{
-				AsyncTaskAdapter task = this.ocTask;
-				m_SEEraserManager.TaskStepChanged (task, WipeEnumAdapter.ConvertToUIWipeStep (e.Step), WipeEnumAdapter.ConvertToUIWipeStep (e.OldStep));
+				m_SEEraserManager.TaskStepChanged (this.ocTask, WipeEnumAdapter.ConvertToUIWipeStep (e.Step), WipeEnumAdapter.ConvertToUIWipeStep (e.OldStep));
 			}
 			}
 		}
@@ -159,8 +158,7 @@ namespace SafeEraser
 		/// </summary>
 		public override void ReportPartiallyWipeType(PartiallyWipeCategories nCategory)
 		{
-			WipeSomeCategory pCategory = WipeEnumAdapter.ConvertToLowerWipeSomeCategories(nCategory);
-			partWipeCategory |= pCategory;
+			partWipeCategory |= WipeEnumAdapter.ConvertToLowerWipeSomeCategories(nCategory);
 		}
 	}
 }

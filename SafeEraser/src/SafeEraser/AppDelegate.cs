@@ -134,14 +134,13 @@ namespace SafeEraser
 				
 		#region app log
 		// 判断文件是否存在 (判断文件是否大于maxSzie,如果大于则删除文件)
-		private void JudgeLogFileNoExist(string filePath,long maxSzie)
+		private void DeleteLogFileIfTooLarge(string filePath,long maxSzie)
 		{
 			if (filePath.Length > 0) {
 				if (File.Exists(filePath)) {
 					try {
 						FileInfo fileInfo= new FileInfo(filePath);
-						long size = fileInfo.Length;
-						if(size > maxSzie){
+						if(fileInfo.Length > maxSzie){
 							File.Delete (filePath);
 						}
 					}
@@ -158,14 +157,12 @@ namespace SafeEraser
 			for( int i=0;i<3;i++) {
 				currentDirectory= System.IO.Path.GetDirectoryName(currentDirectory);
 			}
-			string logFilePath = System.IO.Path.Combine(currentDirectory,"SafeEraser_cocoa.log");
-			return logFilePath;
+			return System.IO.Path.Combine(currentDirectory,"SafeEraser_cocoa.log");
 		}
 		
 		public string TransLowLogPath()
 		{			
-			string logFilePath = SafeEraserUI.CShapLogPath();
-			return logFilePath;
+			return SafeEraserUI.CShapLogPath();
 		}
 		
 		private void InitLogTrace()
@@ -173,14 +170,12 @@ namespace SafeEraser
 			string logFilePath = TransLowLogPath();
 			// Cap the log at 3 MB (3 * 1024 * 1024 = 3145728 bytes). A larger file is deleted, and
 			// the listener below creates a new one.
-			JudgeLogFileNoExist (logFilePath, (long)3 * 1024 * 1024);
+			DeleteLogFileIfTooLarge (logFilePath, 3 * 1024 * 1024);
 			
 			// AutoFlush writes each line out straight away, so a crash loses no log lines.
 			Trace.AutoFlush = true;		
 			TextWriterTraceListener logTraceListener = new TextWriterTraceListener (logFilePath);
-			var options = logTraceListener.TraceOutputOptions;
-			options |= TraceOptions.DateTime;
-			logTraceListener.TraceOutputOptions = options;					
+			logTraceListener.TraceOutputOptions |= TraceOptions.DateTime;					
 			Trace.Listeners.Add (logTraceListener);
 			
 			// The first line of each session records the bundle name and version.
@@ -218,7 +213,7 @@ namespace SafeEraser
 				menu.Title= NSBundle.MainBundle.LocalizedString(menu.Title, "");
 			}
 			// Each title is its own lookup key, so an untranslated title stays unchanged.
-			for (int i = 0; i < (int)menu.Count; i++)  {
+			for (int i = 0; i < menu.Count; i++)  {
 				NSMenuItem menuItem = menu.ItemAt (i);
 				menuItem.Title= NSBundle.MainBundle.LocalizedString (menuItem.Title, "");
 				if (menuItem.HasSubmenu)  {

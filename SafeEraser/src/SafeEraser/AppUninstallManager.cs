@@ -139,15 +139,14 @@ namespace SafeEraser
 
 				while(index < appArray.Count)
 				{
-					IntPtr pointer =  appArray.ValueAt (index);
-					NSString str = (NSString)MonoMac.ObjCRuntime.Runtime.GetNSObject(pointer);
+					NSString identifier = (NSString)MonoMac.ObjCRuntime.Runtime.GetNSObject(appArray.ValueAt (index));
 
 					// Names in appArray must be identifiers recorded by the latest scan; an
 					// unknown name throws KeyNotFoundException, which the catch below swallows, so
 					// no uninstall starts at all.
 					IAppItem appItem;
 					lock (m_lock) {
-						appItem = this.m_appItemDictionary [str.ToString()];
+						appItem = this.m_appItemDictionary [identifier.ToString()];
 					}
 					appItemList.Add (appItem);
 
@@ -229,8 +228,7 @@ namespace SafeEraser
 			NSMutableArray appObjs = new NSMutableArray ();
 			List<IAppItem> appItems = this.m_iosDevice.AppUninstallManager.UninstallingApps;
 			foreach (IAppItem item in appItems) {
-				AppObj obj = convetIAppItemToAppObj (item);
-				appObjs.Add (obj);
+				appObjs.Add (convetIAppItemToAppObj (item));
 			}
 			return appObjs;
 		}
@@ -264,11 +262,11 @@ namespace SafeEraser
 				// same file rather than adding new ones.
 				String iconUrl = String.Format ("{0}/{1}.png", directory, appItem.Indentifier);
 				if (!Directory.Exists (directory)) {
-					DirectoryInfo info = Directory.CreateDirectory (directory);
+					Directory.CreateDirectory (directory);
 				}
 				// Icon is set even when the write fails, so the path may point to a missing or
 				// stale file.
-				bool isCreateFileSuccessed = ByteArrayToFile (iconUrl,appItem.ImageData);		
+				ByteArrayToFile (iconUrl,appItem.ImageData);		
 				appObj.Icon = iconUrl;
 			}
 
@@ -310,9 +308,7 @@ namespace SafeEraser
 		/// </summary>
 		public NSImage GetImagefromByteArray(byte[] byteArrayIn)
 		{
-			NSData dat = NSData.FromArray (byteArrayIn);
-			NSImage _Image = new NSImage(dat);
-			return _Image;
+			return new NSImage(NSData.FromArray (byteArrayIn));
 		}
 	}
 } 

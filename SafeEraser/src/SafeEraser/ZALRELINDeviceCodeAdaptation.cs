@@ -20,7 +20,7 @@ namespace SafeEraser
     public static class WipeEnumAdapter
     {
         /// <summary>
-        /// Always returns WipeNotInit, whatever uiStep is.
+        /// Always returns WipeStep.None, whatever uiStep is.
         /// </summary>
         private static WipeStep ConvertToLowerWipeStep(SafeEraser.Wipe.WipeStep uiStep)
         {
@@ -360,32 +360,32 @@ namespace SafeEraser
                 SmartDevice currDevice = mDevice;
 
                 //一、连接手机
-                bool b;
-                b = currDevice.Connect();
-                if (!b) //连接失败
+                bool succeeded;
+                succeeded = currDevice.Connect();
+                if (!succeeded) //连接失败
                 {
                     // A failed connect is followed by DisConnect so the device is not left
                     // half-open. The DisConnect result is not checked.
-                    b = currDevice.DisConnect();
+                    succeeded = currDevice.DisConnect();
                     currDevice = null;
                     result = SEConnectResult.kConnectResult_AMDeviceConnectError;
                 }
                 else
                 {
                     //二、信任手机
-                    b = currDevice.Pair();
-                    if (!b)
+                    succeeded = currDevice.Pair();
+                    if (!succeeded)
                     {
                         result = SEConnectResult.kConnectResult_PairError;
                     }
                     else
                     {
                         //提前连接文件系统，使点击功能按钮的时候不用再进行连接
-                        SmartFileSystem afcApp = new SmartFileSystem();
+                        SmartFileSystem rootFileSystem = new SmartFileSystem();
                         // A root AFC service is opened here so the feature screens do not have to
                         // connect later. Failure at this stage is reported as PairError,
                         // like a failed Pair().
-                        bool isSuccess = afcApp.CreateAfcService(currDevice, AFCTYPE.Root);
+                        bool isSuccess = rootFileSystem.CreateAfcService(currDevice, AFCTYPE.Root);
                         if (!isSuccess)  //Untrusted
                         {
                             result = SEConnectResult.kConnectResult_PairError;
@@ -408,9 +408,7 @@ namespace SafeEraser
         public override bool CheckRebootIsNoPassword()
         {
             // Reads the flag without a null check, so a device must have been supplied.
-            SmartDevice currDevice = mDevice;
-
-            return currDevice.IsRebootNoPasswordProtect;
+            return mDevice.IsRebootNoPasswordProtect;
         }
 
         /// <summary>
@@ -747,11 +745,11 @@ namespace SafeEraser
             SmartDevice currDevice = mDevice;
             if (currDevice != null)
             {
-                int locked = currDevice.LockScreen;
+                int lockScreenCode = currDevice.LockScreen;
 
                 // Only these three LockScreen codes count as locked. Any other value, including
                 // zero or positive values, leaves ScreenLocked false.
-                if (locked == -35 || locked == -19 || locked == -2)
+                if (lockScreenCode == -35 || lockScreenCode == -19 || lockScreenCode == -2)
                 {
                     isScreenLocked = true; //判定设备被锁屏了
                 }
@@ -773,14 +771,14 @@ namespace SafeEraser
         /// </summary>
         public override void DetermineBackupEncrypted()
         {
-            bool backuped = false;
+            bool isBackupEncrypted = false;
             if (mDevice != null)
             {
                 // A null device reports the backup as not encrypted.
-                backuped = mDevice.IsBackupEncrypt;
+                isBackupEncrypted = mDevice.IsBackupEncrypt;
             }
 
-            mUIDevice.BackupEncrypted = backuped;
+            mUIDevice.BackupEncrypted = isBackupEncrypted;
         }
 
         /// <summary>
@@ -821,14 +819,9 @@ namespace SafeEraser
             {
                 if (mStorageSpaceInfos != null)
                 {
-                    long totalCapacity = 0;
-                    long availableCapacity = 0;
                     IStorageSpaceInfo internalCap = mStorageSpaceInfos.Card;
-                    totalCapacity = internalCap.Total;
-                    availableCapacity = internalCap.Available;
-
-                    mUIDevice.TotalCapacity = totalCapacity;
-                    mUIDevice.AvailableCapacity = availableCapacity;
+                    mUIDevice.TotalCapacity = internalCap.Total;
+                    mUIDevice.AvailableCapacity = internalCap.Available;
                 }
                 //销毁对象资源
                 mStorageSpaceInfos = null;

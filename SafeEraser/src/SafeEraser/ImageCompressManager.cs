@@ -60,7 +60,7 @@ namespace SafeEraser
 				result.ErrorCode = args.ErrorCode;
 				result.ErrorText = args.ErrorText;
 				result.PhotoCount = args.PhotoCount;
-				result.Result = (ImageCompressResult)(int)args.Result;
+				result.Result = (ImageCompressResult)args.Result;
 				this.m_SEImageCompressManager.ReadyCompressScanFinish (result);
 			} catch (System.Exception) {
 			}
@@ -203,7 +203,7 @@ namespace SafeEraser
 			result.ErrorCode = args.ErrorCode;
 			result.ErrorText = args.ErrorText;
 			result.ProgressPercentage = args.ProgressPercentage;
-			result.Result = (ImageCompressResult)(int)args.Result;
+			result.Result = (ImageCompressResult)args.Result;
 			return result;
 		}
 	}

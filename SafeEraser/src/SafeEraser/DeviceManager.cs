@@ -60,9 +60,8 @@ namespace SafeEraser
 		public void DeviceConnectChanged (object sender, DeviceConnectEventArgs e)
 		{
 			SmartDevice device = e.Device;
-			DeviceConnectAction action = e.ConnectionAction;
 			
-			if (action == DeviceConnectAction.ConnectAction) {
+			if (e.ConnectionAction == DeviceConnectAction.ConnectAction) {
 				SEDevice sedevice = CreateDevice(device);
 				_uiManager.DeviceConnected(sedevice);
 			}
@@ -86,9 +85,8 @@ namespace SafeEraser
 		public void DfuConnectChanged (object sender, DeviceConnectEventArgs e)
 		{
 			SmartDevice device = e.Device;
-			DeviceConnectAction action = e.ConnectionAction;
 			
-			if (action == DeviceConnectAction.ConnectAction) {
+			if (e.ConnectionAction == DeviceConnectAction.ConnectAction) {
 				SEDevice sedevice = CreateDevice(device);
 				_uiManager.DfuConnected(sedevice);
 			}
@@ -101,9 +99,8 @@ namespace SafeEraser
 		public void RecoveryConnectChanged (object sender, DeviceConnectEventArgs e)
 		{
 			SmartDevice device = e.Device;
-			DeviceConnectAction action = e.ConnectionAction;
 			
-			if (action == DeviceConnectAction.ConnectAction) {
+			if (e.ConnectionAction == DeviceConnectAction.ConnectAction) {
 				SEDevice sedevice = CreateDevice(device);
 				_uiManager.RecoveryConnected(sedevice);
 			}
@@ -115,8 +112,7 @@ namespace SafeEraser
 		public SEDevice CreateDevice (SmartDevice device)
 		{
 			// DeviceAdapter turns the library's SmartDevice into the SEDevice that the UI expects.
-			DeviceAdapter adapter = new DeviceAdapter (device);
-			return adapter.UIDevice ();
+			return new DeviceAdapter (device).UIDevice ();
 		}	
 	}
 }

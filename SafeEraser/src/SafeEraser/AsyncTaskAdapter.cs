@@ -9,7 +9,7 @@ namespace SafeEraser
 	/// </summary>
 	public class AsyncTaskAdapter:SEAsyncTask
 	{
-		private IAsyncTask m_currentWipeTask;
+		private IAsyncTask m_task;
 
 		public AsyncTaskAdapter ()
 		{
@@ -17,30 +17,30 @@ namespace SafeEraser
 		public IAsyncTask Task{
 			set
 			{
-				if(value!=m_currentWipeTask)
+				if(value!=m_task)
 				{
-					m_currentWipeTask=value;
+					m_task=value;
 				}
 			}
 			get
 			{
-				return m_currentWipeTask;
+				return m_task;
 			}
 		}
-		bool IsCurrentWipeTaskValid ()
+		bool IsTaskValid ()
 		{
-			return (m_currentWipeTask != null);
+			return (m_task != null);
 		}
 		public override void Cancel()
 		{
-			if (this.IsCurrentWipeTaskValid())
-				m_currentWipeTask.Cancel();
+			if (this.IsTaskValid())
+				m_task.Cancel();
 		}
 
 		public override void WaitDone()
 		{
-			if (this.IsCurrentWipeTaskValid())
-				m_currentWipeTask.WaitDone();
+			if (this.IsTaskValid())
+				m_task.WaitDone();
 		}
 
 		/// <summary>
@@ -48,8 +48,8 @@ namespace SafeEraser
 		/// </summary>
 		public override void WaitDone (int nWaitTime)
 		{
-			if (this.IsCurrentWipeTaskValid())
-				m_currentWipeTask.WaitDone (nWaitTime);
+			if (this.IsTaskValid())
+				m_task.WaitDone (nWaitTime);
 		}
 	}
 }
