@@ -81,12 +81,12 @@ namespace ZALRELIN.Device.IOS
         public IAsyncTask UninstallApps(List<IAppItem> items, AppItemChangedHandler uninstallChanging, UninstallAppItemCompletedHandler uninstallChanged, SyncCompletedHandler complete, object userState)
         {
             List<IAppItem> apps = new List<IAppItem>(items);
-            lock (m_uninstallingApps)
-            {
-                m_uninstallingApps.AddRange(apps);
-            }
             return IOSScanManager.Run(delegate(AsyncTask task, object state)
             {
+                lock (m_uninstallingApps)
+                {
+                    m_uninstallingApps.AddRange(apps);
+                }
                 try
                 {
                     DeviceFolder folder = IOSScanManager.CheckFolder(m_device);

@@ -353,6 +353,24 @@ namespace SafeEraser.Tests
         }
 
         [Fact]
+        public void CancelledUninstallLeavesNoAppUninstalling()
+        {
+            string device = Connected();
+            Send(device + ".delegate createAppUninstallInterface");
+            string apps = device + ".appUninstallManager.cSharpAppUninstallDelegate ";
+            Send(apps + "scanApp");
+            WaitFor(@"scanAllAppFinish:\]");
+            for (int i = 0; i < 20; i++)
+            {
+                Clear();
+                Send(apps + "uninstallApp: [com.example.game]");
+                Send(apps + "cancel");
+                WaitFor(@"uninstallAllAppFinish:\]");
+            }
+            Assert.Equal("[]", Send(apps + "uninstallingApps"));
+        }
+
+        [Fact]
         public void DisposeResourcesDetachesEveryManager()
         {
             string device = Connected();
