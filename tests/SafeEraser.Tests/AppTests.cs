@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text.Json.Nodes;
+using System.Threading;
 using MonoMac.AppKit;
 using SafeEraserCocoa;
 using Xunit;
@@ -215,8 +216,10 @@ namespace SafeEraser.Tests
             Assert.True(File.Exists(Path.Combine(backup, "device.json")));
 
             Clear();
-            OnLine = line => { if (line.Contains("backupPath:")) { OnLine = null; Send(scan + "cancelBackup"); } };
+            ManualResetEventSlim started = new ManualResetEventSlim();
+            OnLine = line => { if (line.Contains("backupPath:")) { OnLine = null; started.Wait(); Send(scan + "cancelBackup"); } };
             Send(scan + "backup:isTrial: 1 false");
+            started.Set();
             WaitFor(@"backupCompleted:\] .*result: 4");
         }
 
@@ -257,8 +260,10 @@ namespace SafeEraser.Tests
             Send(scan + "backup:isTrial: 0 false");
             WaitFor(@"backupCompleted:\]");
             Clear();
-            OnLine = line => { if (line.Contains("scanDeletedData:result:")) { OnLine = null; Send(scan + "cancelScan"); } };
+            ManualResetEventSlim started = new ManualResetEventSlim();
+            OnLine = line => { if (line.Contains("scanDeletedData:result:")) { OnLine = null; started.Wait(); Send(scan + "cancelScan"); } };
             Send(scan + "scanDeletedDataWithDataTypes:scanPath: [1,2,4,8,16,32,256,8192] " + Root);
+            started.Set();
             Assert.DoesNotContain("PhotoItem#", WaitFor(@"scanDeletedDataFinish:\] .*result: 4"));
         }
 
