@@ -389,16 +389,24 @@ namespace ZALRELIN.Device.IOS
             return files;
         }
 
-        /// <summary>Bytes of all files under a full path (0 if missing).</summary>
+        /// <summary>
+        /// Bytes of all files under a full path (0 if missing). A file or folder that is gone by the
+        /// time it is counted (an erase runs beside) counts 0.
+        /// </summary>
         public static long DirectoryBytes(string dir)
         {
             long total = 0;
-            if (Directory.Exists(dir))
+            try
             {
                 foreach (string f in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
                 {
-                    total += new FileInfo(f).Length;
+                    FileInfo fi = new FileInfo(f);
+                    total += fi.Exists ? fi.Length : 0;
                 }
+            }
+            catch (DirectoryNotFoundException)
+            {
+                // The folder is missing, or was removed before its files were listed.
             }
             return total;
         }
